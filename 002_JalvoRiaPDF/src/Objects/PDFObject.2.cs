@@ -46,6 +46,12 @@ namespace JalvoRia.PDF.Objects
             }
         }
 
+        internal void SetData(byte[] data)
+        {
+            m_MemoryStream.SetLength(0);
+            m_MemoryStream.Write(data, 0, data.Length);
+        }
+
         public override void Dispose()
         {
             if (m_MemoryStream != null) m_MemoryStream.Close();

@@ -40,7 +40,7 @@ namespace JalvoRia.PDF.Objects
             public ArrayObject()
             {
             }
-            public ArrayObject(object[] vals)
+            public ArrayObject(params object[] vals)
             {
                 m_Values.AddRange(vals);
             }

@@ -175,6 +175,9 @@ namespace JalvoRia.PDF.Drawing.EMF.Records {
 					fi.SetValue(this, n);
 					if(bObject) m_ObjectID = (int)n;
 					l = 4;
+				} else if(fi.FieldType.IsEnum) {
+					fi.SetValue(this, Enum.ToObject(fi.FieldType, BitConverter.ToUInt32(buf, pos)));
+					l = 4;
 				} else if(fi.FieldType == typeof(float)) {
 					fi.SetValue(this, BitConverter.ToSingle(buf, pos));
 					l = 4;
@@ -222,7 +225,7 @@ namespace JalvoRia.PDF.Drawing.EMF.Records {
 					try {
 						object v = pi.GetValue(this, null);
 						txt = txt + spc + "  " + pi.Name + " = " + v + "\n";
-					} catch(Exception) {
+					} catch(System.Exception) {
 						txt = txt + spc + "  " + pi.Name + " = " + pi.DeclaringType.Name + "[]\n";
 					}
 				}
