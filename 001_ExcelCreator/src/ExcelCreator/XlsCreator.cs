@@ -2113,7 +2113,9 @@ namespace ExcelCreator
 			SetViewData(strFileName, nSheetCount);
 			
 			// 描画
+			if (m_bProgressDialog) { m_Progress = new frmProgress(); m_Progress.Show(); Application.DoEvents(); }
             m_XlsView.ViewSavePDF(strm, nSheetCount);
+			if (m_Progress != null) { m_Progress.Close(); m_Progress.Dispose(); m_Progress = null; }
 
 			m_XlsView.DeleteWorkFile();
 		}

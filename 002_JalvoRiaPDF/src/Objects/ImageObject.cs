@@ -22,6 +22,7 @@ namespace JalvoRia.PDF.Objects
 		protected Image               m_Image;
 		protected string              m_Name;
 		protected ImageType           m_EmbedFormat = ImageType.Auto;
+		protected long                m_Quality = 90;
 		protected int                 m_Width;
 		protected int                 m_Height;
 		protected PDFObjectCollection m_Objects;
@@ -99,6 +100,23 @@ namespace JalvoRia.PDF.Objects
 			}
 		}
 
+		/// <summary>JPEG で埋め込むときの品質 (1～100) を取得/指定する。指定すると画像を符号化し直す。</summary>
+		public int Quality
+		{
+			get
+			{
+				return (int) m_Quality;
+			}
+			set
+			{
+				if( value >= 1 && value <= 100 && value != m_Quality )
+				{
+					m_Quality = value;
+					Encode();
+				}
+			}
+		}
+
 		/// <summary>元のイメージと同じか</summary>
 		public override bool Equals( object obj )
 		{
@@ -153,7 +171,7 @@ namespace JalvoRia.PDF.Objects
 						if( ci.FormatID == ImageFormat.Jpeg.Guid ) codec = ci;
 					}
 					EncoderParameters ep = new EncoderParameters( 1 );
-					ep.Param[0] = new EncoderParameter( System.Drawing.Imaging.Encoder.Quality, 90L );
+					ep.Param[0] = new EncoderParameter( System.Drawing.Imaging.Encoder.Quality, m_Quality );
 					using( Bitmap opaque = new Bitmap( m_Width, m_Height, PixelFormat.Format24bppRgb ) )
 					{
 						using( System.Drawing.Graphics g = System.Drawing.Graphics.FromImage( opaque ) )
