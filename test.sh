@@ -5,8 +5,10 @@ cd "$(dirname "$0")"
 dotnet build all.slnx -c Release -nologo -v q
 mkdir -p out
 runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+export MONO_IOMAP=all
 set +e
-xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" tests/bin/Release/Tests.dll -parallel none -noshadow -xml out/results.xml
+# the tests run with a home of their own, so that settings and dialog state stay out of the user's
+HOME="$(mktemp -d)" xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" tests/bin/Release/Tests.dll -parallel none -noshadow -xml out/results.xml
 rc=$?
 set -e
 python3 - <<'PY'

@@ -309,20 +309,20 @@ namespace 入札探偵
                                     xlsCreator.Pos(row + 0, i + 0).Long += ns.RakusatsuKaisu;
                                     // The amount is added only when RakusatsuKaisu is not zero, so
                                     // bids without a win add no amount.
-                                    xlsCreator.Pos(row + 1, i + 0).Double += (ns.RakusatsuKaisu == 0 ? 0 : ns.Kingaku);
+                                    xlsCreator.Pos(row + 1, i + 0).Double += (ns.RakusatsuKaisu == 0 ? 0 : (double)ns.Kingaku);
                                     xlsCreator.Pos(row + 2, i + 0).Long += ns.OusatsuKaisu;
                                     // Every match also feeds the grand-total columns 1-3, and the
                                     // lines below feed the 合計 row. A JV sample reaches these only
                                     // once.
                                     xlsCreator.Pos(1, i + 0).Long += ns.RakusatsuKaisu;
-                                    xlsCreator.Pos(2, i + 0).Double += (ns.RakusatsuKaisu == 0 ? 0 : ns.Kingaku);
+                                    xlsCreator.Pos(2, i + 0).Double += (ns.RakusatsuKaisu == 0 ? 0 : (double)ns.Kingaku);
                                     xlsCreator.Pos(3, i + 0).Long += ns.OusatsuKaisu;
 
                                     xlsCreator.Pos(row + 0, endCol).Long += ns.RakusatsuKaisu;
-                                    xlsCreator.Pos(row + 1, endCol).Double += (ns.RakusatsuKaisu == 0 ? 0 : ns.Kingaku);
+                                    xlsCreator.Pos(row + 1, endCol).Double += (ns.RakusatsuKaisu == 0 ? 0 : (double)ns.Kingaku);
                                     xlsCreator.Pos(row + 2, endCol).Long += ns.OusatsuKaisu;
                                     xlsCreator.Pos(1, endCol).Long += ns.RakusatsuKaisu;
-                                    xlsCreator.Pos(2, endCol).Double += (ns.RakusatsuKaisu == 0 ? 0 : ns.Kingaku);
+                                    xlsCreator.Pos(2, endCol).Double += (ns.RakusatsuKaisu == 0 ? 0 : (double)ns.Kingaku);
                                     xlsCreator.Pos(3, endCol).Long += ns.OusatsuKaisu;
 
                                     // JVでない場合は次のデータへ
@@ -333,10 +333,10 @@ namespace 入札探偵
 
                                     // 発注者のＪＶ
                                     xlsCreator.Pos(row + 0, i + 1).Long += ns.RakusatsuKaisu;
-                                    xlsCreator.Pos(row + 1, i + 1).Double += (ns.RakusatsuKaisu == 0 ? 0 : ns.Kingaku);
+                                    xlsCreator.Pos(row + 1, i + 1).Double += (ns.RakusatsuKaisu == 0 ? 0 : (double)ns.Kingaku);
                                     xlsCreator.Pos(row + 2, i + 1).Long += ns.OusatsuKaisu;
                                     xlsCreator.Pos(1, i + 1).Long += ns.RakusatsuKaisu;
-                                    xlsCreator.Pos(2, i + 1).Double += (ns.RakusatsuKaisu == 0 ? 0 : ns.Kingaku);
+                                    xlsCreator.Pos(2, i + 1).Double += (ns.RakusatsuKaisu == 0 ? 0 : (double)ns.Kingaku);
                                     xlsCreator.Pos(3, i + 1).Long += ns.OusatsuKaisu;
                                     break;
                                 }

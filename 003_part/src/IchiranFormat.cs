@@ -8,6 +8,7 @@ namespace 入札探偵 {
     public class IchiranFormat {
         public enum ValueType {
             String,
+            Text = String,
             Numeric,
             DateTime,
             Percent

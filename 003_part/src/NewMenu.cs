@@ -2175,8 +2175,8 @@ namespace 入札探偵
 
 		private void writeGroupList()
 		{
-			// The list box holds only the current file's templates. Entries whose Format differs
-			// from the loaded CsvFileType name are kept, then the shown ones are appended in their
+			// The list box holds only the current file's templates (every Format of its bidding
+			// type). Entries not shown there are kept, then the shown ones are appended in their
 			// new order. Current-type templates therefore end up after all others in the saved
 			// list.
 			List<ListGroup> groupList = ListGroups.Instance.GroupList;
@@ -2184,7 +2184,7 @@ namespace 入札探偵
 			string csvTitleTypeStr = CsvProcess.getInstance().CsvFileType.ToString();
 			foreach (ListGroup item in groupList)
 			{
-				if (!item.Format.Equals(csvTitleTypeStr))
+				if (!lst_OutputColumnSettingList.Items.Contains(item))
 				{
 					list.Add(item);
 				}

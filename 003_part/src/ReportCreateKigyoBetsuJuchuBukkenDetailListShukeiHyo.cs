@@ -97,7 +97,7 @@ namespace 入札探偵
             {
                 
                 CsvProcess = CsvProcess.getInstance();
-                CsvTitleType csvVer = CsvTitleTypeExt.GetCsvVersionType(CsvProcess.CsvFileType);
+                CsvVersionType csvVer = CsvTitleTypeExt.GetCsvVersionType(CsvProcess.CsvFileType);
                 //年を入れる
                 bfDate = CsvProcess.BiddingFromDate.ToString("yyyy/MM/dd");
                 //年を入れる2
