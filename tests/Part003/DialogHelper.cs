@@ -77,6 +77,10 @@ namespace Tests.Part003
 			{
 				object dialog = f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
 					.Select(fi => fi.GetValue(f)).First(v => v is FileDialog);
+				// Mono's dialog refuses any name while its folder is missing (a deleted last folder
+				// falls back to ~/Desktop), so it is moved to the file's folder first.
+				object view = Get<object>(dialog, "mwfFileView");
+				view.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) }).Invoke(view, new object[] { null, Path.GetDirectoryName(path) });
 				Get<ComboBox>(dialog, "fileNameComboBox").Text = path;
 				Get<Button>(dialog, "openSaveButton").PerformClick();
 			};

@@ -14,9 +14,15 @@ using SortOrder = 入札探偵.SortOrder;
 
 namespace Tests.Part003
 {
+	/// <summary>
+	/// The report jobs P3 and P5-P9 as NewMenu runs them, on CSVs from TestData (the expected
+	/// figures are worked out from its rows by hand), and the rules they rest on. Enum arguments
+	/// are passed as strings: Mono cannot decode an attribute argument of an enum declared in the
+	/// assembly 入札探偵 (TypeLoadException).
+	/// </summary>
 	public class ReportTests : IDisposable
 	{
-		static readonly string[] Five = { "山田建設", "鈴木工業", "田中組", "佐藤建設", "高橋土木" };
+		static readonly string[] Five = TestData.Companies;
 
 		readonly string dir;
 		readonly List<Form> forms = new List<Form>();
