@@ -41,12 +41,14 @@ namespace XlsExample
 
 				xls.Pos(0, 2).Value = new DateTime(2024, 4, 1);
 				xls.Pos(0, 2).Attr.Format = "yyyy/mm/dd";
+				xls.Pos(0, 2).ColWidth = 12;
 				xls.Pos(1, 2).Str = "ノートパソコン（長い品名は折り返して表示）";
 				xls.Pos(1, 2).Attr.OverReturn = true;
 				xls.Pos(1, 2).ColWidth = 20;
 				xls.Pos(2, 2).Long = 3;
 				xls.Pos(3, 2).Double = 1234567.5;
 				xls.Pos(3, 2).Attr.Format = "#,##0.0";
+				xls.Pos(3, 2).ColWidth = 14;
 				xls.Pos(3, 2).Attr.PosHorz = xlPosHorz.xlRight;
 				xls.Pos(0, 1, 3, 2).Attr.Box(xlBoxType.Th1, xlLineStyle.Thin);	// 格子
 				xls.Pos(0, 1, 3, 2).Attr.Box(xlBoxType.Box, xlLineStyle.xlLineMedium);	// 外枠
@@ -75,7 +77,10 @@ namespace XlsExample
 					&& xls.Pos(2, 2).Long == 3
 					&& xls.SheetName2(1) == "メモ";
 				if (args.Length > 1 && args[1].EndsWith(".pdf", StringComparison.OrdinalIgnoreCase))
+				{
+					xls.PDF.Title = "2024年度 売上一覧";
 					xls.CloseBook(false, Path.GetFullPath(args[1]), false);	// 読み直したブックを PDF に出力
+				}
 				else
 					xls.CloseBook(false);
 				Console.WriteLine("XlsCreator read back: {0}", ok ? "OK" : "NG");
