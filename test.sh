@@ -8,8 +8,10 @@ runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 export MONO_IOMAP=all
 set +e
 # the tests run with a home of their own, so that settings and dialog state stay out of the user's
-HOME="$(mktemp -d)" xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" tests/bin/Release/Tests.dll -parallel none -noshadow -xml out/results.xml
+home="$(mktemp -d)"
+HOME="$home" timeout 1800 xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" tests/bin/Release/Tests.dll -parallel none -noshadow -xml out/results.xml
 rc=$?
+rm -rf "$home"
 set -e
 python3 - <<'PY'
 import xml.etree.ElementTree as E

@@ -34,30 +34,12 @@ namespace JalvoRia.PDF
 			m_Objects.Add( m_Info );
 		}
 
-		/// <summary>PDF オブジェクト</summary>
-		public PDFObjectCollection Objects
-		{
-			get
-			{
-				return m_Objects;
-			}
-		}
-
 		/// <summary>リソース管理 (フォント、画像、パターン、埋め込むフォント EmbedFonts)</summary>
 		public ResourceManager Resources
 		{
 			get
 			{
 				return m_Resources;
-			}
-		}
-
-		/// <summary>ページ コレクション</summary>
-		public PagesObject Pages
-		{
-			get
-			{
-				return m_Pages;
 			}
 		}
 

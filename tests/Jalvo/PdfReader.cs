@@ -11,7 +11,6 @@ namespace Tests.Jalvo
 	/// <summary>書き出した PDF のバイト列を読み戻す: xref の位置にオブジェクトがあること、ストリームの zlib (Adler-32 まで) を確かめて展開する。</summary>
 	internal class PdfReader
 	{
-		public readonly byte[] Bytes;
 		public readonly string Text;			// Latin-1 で見た全体
 		public readonly Dictionary<int, string> Objects = new Dictionary<int, string>();		// 番号 -> 辞書部分
 		public readonly Dictionary<int, byte[]> Streams = new Dictionary<int, byte[]>();	// 番号 -> 展開したデータ
@@ -19,7 +18,6 @@ namespace Tests.Jalvo
 
 		public PdfReader( byte[] bytes )
 		{
-			Bytes = bytes;
 			Text = Encoding.GetEncoding( 28591 ).GetString( bytes );
 			Assert.StartsWith( "%PDF-1.", Text );
 			Match sx = Regex.Match( Text, @"startxref\s+(\d+)\s+%%EOF\s*$" );

@@ -23,8 +23,6 @@ namespace JalvoRia.PDF.Drawing
 		protected System.Drawing.Region   m_Clip = null;
 		/// <summary>クリップ用の q を開いているか</summary>
 		protected bool                    m_ClipOpen = false;
-		/// <summary>呼び出し元の GDI+ Graphics (無ければ null)</summary>
-		protected System.Drawing.Graphics m_Graphics;
 		/// <summary>用紙サイズ (pt)</summary>
 		protected SizeF                   m_PaperSize;
 
@@ -33,7 +31,6 @@ namespace JalvoRia.PDF.Drawing
 		/// <param name="g">元の GDI+ Graphics (無ければ null)</param>
 		public Graphics( PageObject page, System.Drawing.Graphics g ) : base( page )
 		{
-			m_Graphics  = g;
 			m_PaperSize = page.PaperSize;
 			// PDF の座標 (左下原点、上向き) を GDI+ の座標 (左上原点、下向き) にする
 			Op( "1 0 0 -1 0 " + F( m_PaperSize.Height ) + " cm" );

@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Drawing.Drawing2D;
 
 namespace JalvoRia.PDF.Drawing
@@ -79,13 +78,6 @@ namespace JalvoRia.PDF.Drawing
 				a[4] * b[0] + a[5] * b[2] + b[4],
 				a[4] * b[1] + a[5] * b[3] + b[5]
 			};
-		}
-
-		/// <summary>点を変換する</summary>
-		internal PointF TransformPoint( float x, float y )
-		{
-			float[] e = m_Elements;
-			return new PointF( x * e[0] + y * e[2] + e[4], x * e[1] + y * e[3] + e[5] );
 		}
 	}
 }

@@ -18,7 +18,6 @@ namespace JalvoRia.PDF.Objects
 		protected int            m_FontNumber;
 		protected string         m_FontName;
 		protected bool           m_Embed;
-		protected FontObject     m_ParentFont;
 		internal  FontProgram    m_Program;
 		protected PDFObject      m_CIDFont;
 		protected PDFObject      m_Descriptor;
@@ -38,7 +37,6 @@ namespace JalvoRia.PDF.Objects
 			m_FontNumber = number;
 			m_FontName   = fontName;
 			m_Embed      = embed;
-			m_ParentFont = parentFont;
 			m_Program    = FontProgram.Find( fontName );
 			if( m_Program == null ) m_Embed = false;
 

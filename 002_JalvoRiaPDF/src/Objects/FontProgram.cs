@@ -12,7 +12,6 @@ namespace JalvoRia.PDF.Objects
 	internal class FontProgram
 	{
 		public string Path;
-		public int Index;
 		public int UnitsPerEm = 1000;
 		public short[] BBox = new short[]{ 0, -200, 1000, 900 };
 		public int Ascent = 880, Descent = -120;
@@ -92,7 +91,6 @@ namespace JalvoRia.PDF.Objects
 		public FontProgram( string path, int index )
 		{
 			Path = path;
-			Index = index;
 			using( FileStream fs = new FileStream( path, FileMode.Open, FileAccess.Read ) )
 			{
 				byte[] b = Read( fs, 0, 12 );
