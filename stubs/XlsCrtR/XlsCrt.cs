@@ -952,7 +952,7 @@ namespace XlsCrtR
 			if (nPaperSize != -2)
 				ps.PaperSize = (short)nPaperSize;
 			ps.NoOrientation = false;
-			ps.ValidSettings = true;
+			ps.ValidSettings = false;
 		}
 
 		/// <summary>
@@ -973,7 +973,7 @@ namespace XlsCrtR
 					ps.PaperSize = kv.Key;
 					ps.Landscape = bTurn && !bSame;
 					ps.NoOrientation = false;
-					ps.ValidSettings = true;
+					ps.ValidSettings = false;
 					return;
 				}
 			}

@@ -105,10 +105,14 @@ namespace Tests.Jalvo
 			Rec( w, 86, 1, 2, 30, 40, 3, ( 2 << 16 ) | 1, ( 4 << 16 ) | 3, unchecked( (int) 0xFFFF0005 ) );
 			Rec( w, 20, 7 );			// EMR_SETROP2 R2_XORPEN
 			Rec( w, 36, 0x3F800000, 0, 0, 0x3F800000, 0x41200000, 0, 4 );	// EMR_MODIFYWORLDTRANSFORM
+			// EMR_EXTSELECTCLIPRGN: 領域 (ヘッダ + 矩形 2 つ)
+			Rec( w, 75, 64, 5, 32, 1, 2, 32, 0, 0, 30, 30, 0, 0, 10, 10, 20, 20, 30, 30 );
+			// EMR_EXTTEXTOUTW: "AB" (4 バイト境界まで) の後に文字幅 11, 22
+			Rec( w, 84, 0, 0, 20, 10, 1, 0, 0, 5, 5, 2, 76, 0, 0, 0, 20, 10, 80, 0x00420041, 11, 22 );
 			Rec( w, 14, 0, 16, 20 );	// EMR_EOF
 			ms.Position = 0;
 			EmfDocument doc = Reader.Read( ms, null );
-			Assert.Equal( 5, doc.Count );
+			Assert.Equal( 7, doc.Count );
 			EMR_HEADER h = Assert.IsType<EMR_HEADER>( doc[0] );
 			Assert.Equal( 100, h.rclBounds.right );
 			Assert.Equal( 0x464D4520u, h.dSignature );
@@ -118,7 +122,12 @@ namespace Tests.Jalvo
 			Assert.Equal( new short[]{ 1, 2, 3, 4, 5, -1 }, new short[]{ p.apts[0].x, p.apts[0].y, p.apts[1].x, p.apts[1].y, p.apts[2].x, p.apts[2].y } );
 			Assert.Equal( ROP2.R2_XORPEN, Assert.IsType<EMR_SETROP2>( doc[2] ).iMode );
 			Assert.Equal( 10f, Assert.IsType<EMR_MODIFYWORLDTRANSFORM>( doc[3] ).xform.eDx );
-			Assert.IsType<EMR_EOF>( doc[4] );
+			RGNDATA rgn = Assert.IsType<EMR_EXTSELECTCLIPRGN>( doc[4] ).rgnData;
+			Assert.Equal( new[]{ 10, 30 }, new[]{ rgn[0].right, rgn[1].right } );
+			EMRTEXT text = Assert.IsType<EMR_EXTTEXTOUTW>( doc[5] ).emrtext;
+			Assert.Equal( "AB", text.strText );
+			Assert.Equal( new[]{ 11, 22 }, text.Dxs );
+			Assert.IsType<EMR_EOF>( doc[6] );
 
 			ms.Position = 0;
 			EmfDocument only = Reader.Read( ms, new Type[]{ typeof( EMR_POLYGON16 ) } );

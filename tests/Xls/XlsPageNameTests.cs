@@ -44,6 +44,8 @@ namespace Tests.Xls
 			Assert.Equal("左", sh.Header.Left);
 			Assert.Equal("&P/&N", sh.Footer.Center);
 			Assert.Equal((short)PaperKind.A5, wb.GetSheetAt(0).PrintSetup.PaperSize);
+			// SETUP の 0x0004 (fNoPls) が立つと、用紙・倍率・向きは読み手に無視される
+			Assert.False(sh.PrintSetup.ValidSettings || wb.GetSheetAt(0).PrintSetup.ValidSettings);
 		}
 
 		[Fact]

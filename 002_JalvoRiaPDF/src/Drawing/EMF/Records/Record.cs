@@ -303,7 +303,7 @@ namespace JalvoRia.PDF.Drawing.EMF.Records {
 			pos += l;
 			len -= l;
 			ret += l;
-			for(; len >= 16; len -= 16) { // RECTLレコードサイズは一つ16バイト
+			for(; len >= 16; ) { // RECTLレコードサイズは一つ16バイト
 				RECTL r = new RECTL();
 				l = r.Read(buf, pos, len);
 				m_Rects.Add(r);
@@ -371,7 +371,7 @@ namespace JalvoRia.PDF.Drawing.EMF.Records {
 			pos += l;
 			ret += l;
 			m_strText = Encoding.Unicode.GetString(buf, pos, nChars * 2);
-			l = nChars * 2 + 2;
+			l = (nChars * 2 + 3) / 4 * 4;
 			pos += l;
 			ret += l;
 			for(int i = 0; i < nChars; i++) {
