@@ -109,10 +109,19 @@ namespace Tests.Jalvo
 			Rec( w, 75, 64, 5, 32, 1, 2, 32, 0, 0, 30, 30, 0, 0, 10, 10, 20, 20, 30, 30 );
 			// EMR_EXTTEXTOUTW: "AB" (4 バイト境界まで) の後に文字幅 11, 22
 			Rec( w, 84, 0, 0, 20, 10, 1, 0, 0, 5, 5, 2, 76, 0, 0, 0, 20, 10, 80, 0x00420041, 11, 22 );
+			// EMR_EXTCREATEFONTINDIRECTW: 高さ 0 (既定の大きさ)、DEFAULT_CHARSET
+			int[] font = new int[24];
+			font[5] = 400;
+			font[6] = 1 << 24;
+			Buffer.BlockCopy( System.Text.Encoding.Unicode.GetBytes( "DejaVu Sans" ), 0, font, 32, 22 );
+			Rec( w, 82, font );
+			// EMR_STRETCHDIBITS: 1x1 1 ビットの見出し、色表 2 色の後にビット (offBitsSrc 128)
+			Rec( w, 81, 0, 0, 1, 1, 0, 0, 0, 0, 1, 1, 80, 48, 128, 4, 0, 0xCC0020, 1, 1,
+				40, 1, 1, 1 | ( 1 << 16 ), 0, 4, 0, 0, 2, 0, 0, 0xFFFFFF, 0x12345678 );
 			Rec( w, 14, 0, 16, 20 );	// EMR_EOF
 			ms.Position = 0;
 			EmfDocument doc = Reader.Read( ms, null );
-			Assert.Equal( 7, doc.Count );
+			Assert.Equal( 9, doc.Count );
 			EMR_HEADER h = Assert.IsType<EMR_HEADER>( doc[0] );
 			Assert.Equal( 100, h.rclBounds.right );
 			Assert.Equal( 0x464D4520u, h.dSignature );
@@ -127,7 +136,12 @@ namespace Tests.Jalvo
 			EMRTEXT text = Assert.IsType<EMR_EXTTEXTOUTW>( doc[5] ).emrtext;
 			Assert.Equal( "AB", text.strText );
 			Assert.Equal( new[]{ 11, 22 }, text.Dxs );
-			Assert.IsType<EMR_EOF>( doc[6] );
+			Assert.IsType<EMR_EXTCREATEFONTINDIRECTW>( doc[6] );
+			Assert.Equal( new byte[]{ 0x78, 0x56, 0x34, 0x12 }, Assert.IsType<EMR_STRETCHDIBITS>( doc[7] ).BitsSrc );
+			Assert.IsType<EMR_EOF>( doc[8] );
+			using( Document pdf = new Document() )
+				doc.Play( pdf.AddPage( new SizeF( 100, 100 ) ).GetGraphics() );
+			doc.Dispose();
 
 			ms.Position = 0;
 			EmfDocument only = Reader.Read( ms, new Type[]{ typeof( EMR_POLYGON16 ) } );

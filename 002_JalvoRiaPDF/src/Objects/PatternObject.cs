@@ -36,7 +36,10 @@ namespace JalvoRia.PDF.Objects
 		internal PatternObject( TextureBrush brush, ImageObject brushImage) : this()
 		{
 			this._brush = brush;
-			ArrayObject matrix = new ArrayObject( brush.Transform.Elements[0], brush.Transform.Elements[1], brush.Transform.Elements[2], brush.Transform.Elements[3], brush.Transform.Elements[4], brush.Transform.Elements[5]);
+			System.Drawing.Drawing2D.Matrix transform = brush.Transform;	// 読むたびに新しい Matrix が作られる
+			float[] elements = transform.Elements;
+			transform.Dispose();
+			ArrayObject matrix = new ArrayObject( elements[0], elements[1], elements[2], elements[3], elements[4], elements[5]);
 			DictionaryObject context = new DictionaryObject();
 			DictionaryObject xobject = new DictionaryObject();
 			ArrayObject bbox = new ArrayObject(0, 0, brushImage.Width, brushImage.Height);

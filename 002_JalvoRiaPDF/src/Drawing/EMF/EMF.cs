@@ -33,6 +33,9 @@ namespace JalvoRia.PDF.Drawing.EMF {
 		}
 
 		public void Dispose() {
+			foreach(Record rec in InnerList) {
+				rec.Dispose();
+			}
 		}
 		#endregion
 	}
@@ -51,7 +54,8 @@ namespace JalvoRia.PDF.Drawing.EMF {
 				if(buf.Length < iSize) {
 					buf = new byte[iSize + 4096];
 				}
-				strm.Read(buf, 0, iSize);
+				int got = 0, n;
+				while(got < iSize && (n = strm.Read(buf, got, iSize - got)) > 0) got += n; // 一度で全部返さないストリームもある
 				Type typ = Type.GetType(prefix + (Records.RecordType) iType);
 				if(typ != null) {
 					bool bRead = true;

@@ -137,7 +137,7 @@ namespace JalvoRia.PDF.Drawing.EMF.Records {
 	public class Record : IDisposable {
 		private IDocument m_Document;
 
-		public void Dispose() {
+		public virtual void Dispose() {
 			m_Document = null;
 		}
 
@@ -344,7 +344,7 @@ namespace JalvoRia.PDF.Drawing.EMF.Records {
 			pos += l;
 			ret += l;
 			m_lfFaceName = Encoding.Unicode.GetString(buf, pos, 64);
-			m_lfFaceName = m_lfFaceName.Substring(0, m_lfFaceName.IndexOf('\0'));
+			m_lfFaceName = m_lfFaceName.Split('\0')[0]; // 32文字ちょうどの名前は終端の0を持たない
 			l = 72;
 			ret += l;
 			return ret;
@@ -629,6 +629,7 @@ namespace JalvoRia.PDF.Drawing.EMF.Records {
 			// フォントが指定されてない場合は再生成
 			if(m_Font == null) {
 				float sz = Math.Abs(elfw.lfHeight);
+				if(sz == 0) sz = SystemFonts.DefaultFont.SizeInPoints * 96 / 72; // 0は既定の大きさ (96dpiのピクセル)
 				FontStyle style = 0;
 				if(elfw.lfItalic != 0) style |= FontStyle.Italic;
 				if(elfw.lfStrikeOut!= 0)style |= FontStyle.Strikeout;
@@ -638,6 +639,10 @@ namespace JalvoRia.PDF.Drawing.EMF.Records {
 				m_Font = new Font(elfw.lfFaceName, sz, style, GraphicsUnit.Pixel, elfw.lfCharSet);
 			}
 
+		}
+		public override void Dispose() {
+			if(m_Font != null) m_Font.Dispose();
+			base.Dispose();
 		}
 	}
 	public class EMR_STRETCHDIBITS : Record {
@@ -666,6 +671,9 @@ namespace JalvoRia.PDF.Drawing.EMF.Records {
 			ret += l;
 
 			BitsSrc = new byte[cbBitsSrc];
+			l = (int) offBitsSrc - 8 - pos; // ビットの位置はレコード先頭 (種類・大きさの 8 バイトを含む) から
+			pos += l;
+			ret += l;
 
 			Array.Copy(buf, pos, BitsSrc, 0, cbBitsSrc);
 			pos += cbBitsSrc;
