@@ -398,6 +398,9 @@ namespace Tests.Pdf
 			x.CloseBook(true, pdf, false);
 			Assert.Equal(expected, x.ErrorNo);
 			Assert.Equal(expected, Assert.Single(errors));
+			x.CloseBook(true, P("retry.pdf"), false);			// ブックは開いたままなので、正しい名前でもう一度閉じられる
+			Assert.Equal(xlErrorNo.errNoError, x.ErrorNo);
+			Assert.Equal(1, PdfTool.Pages(P("retry.pdf")));
 
 			uint id = 0;
 			errors.Clear();

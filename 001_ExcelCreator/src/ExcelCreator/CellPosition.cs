@@ -322,7 +322,7 @@ namespace ExcelCreator
                         }
                     }
                 }
-                return (true);
+                return ((sx >= 0) || (sy >= 0));
             }
             catch(Exception)
             {

@@ -148,6 +148,7 @@ namespace ExcelCreator
 				System.Resources.ResourceManager resources = 
 					new System.Resources.ResourceManager("ExcelCreator.Resource",this.GetType().Assembly);
 
+				m_strErrorMessage = null;
 				switch (m_nErrorNo)
 				{
 					case xlErrorNo.errDontOpen:
@@ -966,11 +967,11 @@ namespace ExcelCreator
 			if (m_hBook < 0)
 				return;
 
-			m_hBook = -1;
 			System.IO.FileStream pPDFStream;
 			try { pPDFStream = new System.IO.FileStream(strPDFName, System.IO.FileMode.Create); }
 			catch (ArgumentException) { SetError(xlErrorNo.errInvalidFileName); return; }
 			catch { SetError(xlErrorNo.errSaveAbort); return; }
+			m_hBook = -1;
 			_CloseBook(mode, bDelete, 0, false, pPDFStream);
 			try { pPDFStream.Close(); }
 			catch { this.SetError(xlErrorNo.errSaveAbort); return; }
@@ -1083,11 +1084,11 @@ namespace ExcelCreator
 			if (m_hBook < 0)
 				return;
 
-			m_hBook = -1;
 			System.IO.FileStream pPDFStream;
 			try { pPDFStream = new System.IO.FileStream(strPDFName, System.IO.FileMode.Create); }
 			catch (ArgumentException) { SetError(xlErrorNo.errInvalidFileName); return; }
 			catch { SetError(xlErrorNo.errSaveAbort); return; }
+			m_hBook = -1;
 			_CloseBook(mode, 0, false, ExcelStream, pPDFStream);
 			try { pPDFStream.Close(); }
 			catch { this.SetError(xlErrorNo.errSaveAbort); return; }

@@ -25,8 +25,8 @@ namespace GridCrtSharp
         public FromTo(String str)
         {
             this.m_strPage = str;
-            this.m_strPage += ",";
             this.m_strPage = this.m_strPage.Trim();
+            this.m_strPage += ",";
         }
 
 
