@@ -147,9 +147,9 @@ namespace 入札探偵
                     w = 7;
                     for (int i = 0; i < targetGroup.CompanyNames.Count; i++)
                     {
-                        // The .xls format holds 256 columns, so companies that would go past
-                        // column 255 get no header.
-                        if (w >= 256) break; // 列数256制限に到達
+                        // The .xls format holds 256 columns. Column 255 is kept for 応札者, so
+                        // companies that would reach it get no header and no mark.
+                        if (w >= 255) break; // 列数256制限に到達
 
                         string companyName = targetGroup.CompanyNames[i];
                         xlsCreator.Pos(w, 0).Str = companyName;
@@ -235,7 +235,7 @@ namespace 入札探偵
                             beforeKoujiKenmei = item.KoujiKenmei;
                         }
 
-                        for (int j = 0; j < targetGroup.CompanyNames.Count; j++)
+                        for (int j = 0; j < l1 - 7; j++)
                         {
                             string companyName = targetGroup.CompanyNames[j];
                             // Names must match exactly, and the first match ends the search. A win

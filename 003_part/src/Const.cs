@@ -179,7 +179,7 @@ namespace 入札探偵
                 case OutputMessage.OutputColulmnNotSelect:
                     return "一覧表の出力には出力項目を選択する必要があります";
                 case OutputMessage.KigyoGroupNotSelect:
-                    return "一覧表の出力には出力項目を選択する必要があります";
+                    return "集計表の出力には出力企業グループを選択する必要があります";
                 case OutputMessage.ShukeiHyoInitialize:
                     return "{0}へ出力するための準備を行っています";
                 case OutputMessage.ShukeiHyo1stProcess:

@@ -439,7 +439,7 @@ namespace 入札探偵
             using (TextReader reader = new StreamReader(filename, Encoding.GetEncoding("SHIFT-JIS")))
             {
                 //タイトル読込
-                String line = reader.ReadLine();
+                String line = reader.ReadLine() ?? "";  // An empty file matches no title.
                 // Titles are matched by prefix, so a header with extra trailing columns is still
                 // recognised. The 指名 titles must be tested before the 公告 titles, for both Old and
                 // New, because each 公告 title is a prefix of its 指名 title. In the reverse order
@@ -542,7 +542,7 @@ namespace 入札探偵
                             // removed, so "Ａ建設ＪＶ" and "Ａ建設" give the same name.
                             String str = data[i].Replace("ＪＶ", "");
                             // Only full-width （ ） are matched; ASCII parentheses stay in the name.
-                            Regex re = new Regex("（.*）");
+                            Regex re = new Regex("（.*?）");
                             for (Match match = re.Match(str); match.Success; match = match.NextMatch())
                             {
                                 str = str.Replace(match.Value, "");
@@ -629,12 +629,13 @@ namespace 入札探偵
                         String temp = cap.Value.Trim();
                         // The quoted alternative already leaves the enclosing quotes out of its
                         // capture. This strips them when the unquoted alternative took them in,
-                        // for example a quoted field with spaces before its opening quote.
+                        // for example a quoted field with spaces before its opening quote. Doubled
+                        // quotes are unescaped in either case.
                         if (temp.StartsWith("\"") && temp.EndsWith("\""))
                         {
                             temp = temp.Substring(1, temp.Length - 2);
-                            temp = temp.Replace("\"\"", "\"");
                         }
+                        temp = temp.Replace("\"\"", "\"");
                         // Stray CR and LF characters are removed from every value.
                         temp = temp.Replace("\r", "");
                         temp = temp.Replace("\n", "");

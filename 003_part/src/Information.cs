@@ -30,6 +30,7 @@ namespace 入札探偵 {
 			var sample = new Sample();
 			sample.pictureBoxListSample.Visible = true;
 			sample.ShowDialog();
+			sample.Dispose();
 		}
 
 		private void btn_HachushaBetsuShukeiHyo_Click(object sender, EventArgs e) {
@@ -43,6 +44,7 @@ namespace 入札探偵 {
 			var sample = new Sample();
 			sample.pictureBoxOrdererSample.Visible = true;
 			sample.ShowDialog();
+			sample.Dispose();
 		}
 
 		private void btn_HachushaGroupBetsuShukeiHyo_Click(object sender, EventArgs e) {
@@ -57,6 +59,7 @@ namespace 入札探偵 {
 			var sample = new Sample();
 			sample.pictureBoxOrdererGroupSample.Visible = true;
 			sample.ShowDialog();
+			sample.Dispose();
 		}
 
 		private void btn_NenkanTsukibetsuJuchuOsatsuShirabe_Click(object sender, EventArgs e) {
@@ -71,6 +74,7 @@ namespace 入札探偵 {
 			var sample = new Sample();
 			sample.pictureBoxMonthlySample.Visible = true;
 			sample.ShowDialog();
+			sample.Dispose();
 		}
 
 		private void btn_KigyoBetsuJuchuBukkenDetailList_Click(object sender, EventArgs e) {
@@ -84,6 +88,7 @@ namespace 入札探偵 {
 			var sample = new Sample();
 			sample.pictureBoxCompanySample.Visible = true;
 			sample.ShowDialog();
+			sample.Dispose();
 		}
 
 		private void btn_KojiAnkenBetsuJuchuOsatsuList_Click(object sender, EventArgs e) {
@@ -98,6 +103,7 @@ namespace 入札探偵 {
 			var sample = new Sample();
 			sample.pictureBoxWorksSample.Visible = true;
 			sample.ShowDialog();
+			sample.Dispose();
 		}
 
 		/// <summary>

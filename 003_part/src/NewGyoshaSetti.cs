@@ -562,6 +562,7 @@ namespace 入札探偵
                 }
                 else
                 {
+                    Groups.Instance.GroupList.Remove(TargetGroup);
                     TargetGroup = null;
                 }
                 return false;

@@ -539,9 +539,9 @@ namespace 入札探偵
                 if (index > 0)
                 {
                     string selectedValue = (string)this.lst_SelectedOutputColumn.SelectedItem;
-                    this.lst_SelectedOutputColumn.Items.Remove(selectedValue);
+                    this.lst_SelectedOutputColumn.Items.RemoveAt(index);
                     this.lst_SelectedOutputColumn.Items.Insert(index - 1, selectedValue);
-                    this.lst_SelectedOutputColumn.SelectedItem = selectedValue;
+                    this.lst_SelectedOutputColumn.SelectedIndex = index - 1;
                     this.ChangeData = true;
 
                 }
@@ -573,9 +573,9 @@ namespace 入札探偵
                 if (index + 1 != this.lst_SelectedOutputColumn.Items.Count)
                 {
                     string selectedValue = (string)this.lst_SelectedOutputColumn.SelectedItem;
-                    this.lst_SelectedOutputColumn.Items.Remove(selectedValue);
+                    this.lst_SelectedOutputColumn.Items.RemoveAt(index);
                     this.lst_SelectedOutputColumn.Items.Insert(index + 1, selectedValue);
-                    this.lst_SelectedOutputColumn.SelectedItem = selectedValue;
+                    this.lst_SelectedOutputColumn.SelectedIndex = index + 1;
                     this.ChangeData = true;
 
                 }
@@ -954,6 +954,7 @@ namespace 入札探偵
 				}
 				else
 				{
+					ListGroups.Instance.GroupList.Remove(this.TargetListGroup);
 					this.TargetListGroup = null;
 				}
 			}

@@ -1917,7 +1917,7 @@ namespace 入札探偵
 				Group group = (Group)lst_OutputKigyoGroup.SelectedItem;
 				if (group == null)
 				{
-					AbstractCommon.OutputMessageBox(OutputMessage.OutputColulmnNotSelect, (Exception)null);
+					AbstractCommon.OutputMessageBox(OutputMessage.KigyoGroupNotSelect, (Exception)null);
 					return;
 				}
 				ReportCreateHachushaBetsuShukeiHyo reportCreateHachushaBetsuShukeiHyo = new ReportCreateHachushaBetsuShukeiHyo();
@@ -1951,7 +1951,7 @@ namespace 入札探偵
 				Group group = (Group)lst_OutputKigyoGroup.SelectedItem;
 				if (group == null)
 				{
-					AbstractCommon.OutputMessageBox(OutputMessage.OutputColulmnNotSelect, (Exception)null);
+					AbstractCommon.OutputMessageBox(OutputMessage.KigyoGroupNotSelect, (Exception)null);
 					return;
 				}
 				ReportCreateHachushaGroupBetsuShukeiHyo reportCreateHachushaGroupBetsuShukeiHyo = new ReportCreateHachushaGroupBetsuShukeiHyo();
@@ -1985,7 +1985,7 @@ namespace 入札探偵
 				Group group = (Group)lst_OutputKigyoGroup.SelectedItem;
 				if (group == null)
 				{
-					AbstractCommon.OutputMessageBox(OutputMessage.OutputColulmnNotSelect, (Exception)null);
+					AbstractCommon.OutputMessageBox(OutputMessage.KigyoGroupNotSelect, (Exception)null);
 					return;
 				}
 				ReportCreateNenkanTsukibetsuJuchuOsatsuShirabeShukeiHyo reportCreateNenkanTsukibetsuJuchuOsatsuShirabeShukeiHyo = new ReportCreateNenkanTsukibetsuJuchuOsatsuShirabeShukeiHyo();
@@ -2019,7 +2019,7 @@ namespace 入札探偵
 				Group group = (Group)lst_OutputKigyoGroup.SelectedItem;
 				if (group == null)
 				{
-					AbstractCommon.OutputMessageBox(OutputMessage.OutputColulmnNotSelect, (Exception)null);
+					AbstractCommon.OutputMessageBox(OutputMessage.KigyoGroupNotSelect, (Exception)null);
 					return;
 				}
 				ReportCreateKigyoBetsuJuchuBukkenDetailListShukeiHyo reportCreateKigyoBetsuJuchuBukkenDetailListShukeiHyo = new ReportCreateKigyoBetsuJuchuBukkenDetailListShukeiHyo();
@@ -2053,7 +2053,7 @@ namespace 入札探偵
 				Group group = (Group)lst_OutputKigyoGroup.SelectedItem;
 				if (group == null)
 				{
-					AbstractCommon.OutputMessageBox(OutputMessage.OutputColulmnNotSelect, (Exception)null);
+					AbstractCommon.OutputMessageBox(OutputMessage.KigyoGroupNotSelect, (Exception)null);
 					return;
 				}
 				ReportCreateKojiAnkenBetsuJuchuOsatsuListShukeiHyo reportCreateKojiAnkenBetsuJuchuOsatsuListShukeiHyo = new ReportCreateKojiAnkenBetsuJuchuOsatsuListShukeiHyo();
@@ -2088,6 +2088,7 @@ namespace 入札探偵
 			// Sample shows only the picture made visible here.
 			sample.pictureBoxOrdererSample.Visible = true;
 			sample.ShowDialog();
+			sample.Dispose();
 		}
 
 		private void btn_SampleHachushaGroupBetsuShukeiHyo_Click(object sender, EventArgs e)
@@ -2095,6 +2096,7 @@ namespace 入札探偵
 			Sample sample = new Sample();
 			sample.pictureBoxOrdererGroupSample.Visible = true;
 			sample.ShowDialog();
+			sample.Dispose();
 		}
 
 		private void btn_SampleNenkanTsukibetsuJuchuOsatsuShirabe_Click(object sender, EventArgs e)
@@ -2102,6 +2104,7 @@ namespace 入札探偵
 			Sample sample = new Sample();
 			sample.pictureBoxMonthlySample.Visible = true;
 			sample.ShowDialog();
+			sample.Dispose();
 		}
 
 		private void btn_SampleKigyoBetsuJuchuBukkenDetailList_Click(object sender, EventArgs e)
@@ -2109,6 +2112,7 @@ namespace 入札探偵
 			Sample sample = new Sample();
 			sample.pictureBoxCompanySample.Visible = true;
 			sample.ShowDialog();
+			sample.Dispose();
 		}
 
 		private void btn_SampleKojiAnkenBetsuJuchuOsatsuList_Click(object sender, EventArgs e)
@@ -2116,6 +2120,7 @@ namespace 入札探偵
 			Sample sample = new Sample();
 			sample.pictureBoxWorksSample.Visible = true;
 			sample.ShowDialog();
+			sample.Dispose();
 		}
 
 		private void btn_OutputColumnSettingListUp_Click(object sender, EventArgs e)

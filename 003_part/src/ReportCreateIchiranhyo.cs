@@ -474,9 +474,9 @@ namespace 入札探偵
                     int lastColumn = setColumnWidth - 1;
 
                     // ヘッダ部分のフォーマットを決定します。
-                    excel.Pos(0, 0, setColumnWidth, 0).Attr.FontName = "ＭＳ　ゴシック";
-                    excel.Pos(0, 0, setColumnWidth, 0).Attr.FontPoint = 9;
-                    excel.Pos(0, 0, setColumnWidth, 0).Attr.PosHorz = ExcelCreator.xlPosHorz.ExDash;
+                    excel.Pos(0, 0, lastColumn, 0).Attr.FontName = "ＭＳ　ゴシック";
+                    excel.Pos(0, 0, lastColumn, 0).Attr.FontPoint = 9;
+                    excel.Pos(0, 0, lastColumn, 0).Attr.PosHorz = ExcelCreator.xlPosHorz.ExDash;
 
                     int lastRow = 1;
 

@@ -464,6 +464,16 @@ namespace Tests.Part003
 			}
 		}
 
+		[Fact]
+		public void CsvCheckFileDropsEachBracketedPartButNotTheNamesBetween()
+		{
+			var row = TestData.Rows("結果", 1)[0].Take(35).Select(v => v == "特記事項" ? "" : v).Concat(new[] { "Ａ建設（1）、Ｂ工業（2）" }).ToList();
+			string path = Path.Combine(dir, "check.csv");
+			TestData.Write(path, "結果", new[] { row }, true);
+			Assert.True(入札探偵.Csv.CheckFile(path, () => { }));
+			Assert.Equal(new[] { "Ａ建設", "Ｂ工業" }, 入札探偵.Csv.Companies);
+		}
+
 		[Theory]
 		[InlineData("a,\"b,c\",d", "a|b,c|d")]
 		[InlineData("\"\",x,,\"q\"", "|x||q")]
