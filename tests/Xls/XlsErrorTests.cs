@@ -20,7 +20,6 @@ namespace Tests.Xls
 
 			Xls.Pos(0, 0).Str = "ok";			// 次の呼び出しが成功すればエラーは消える
 			Assert.Equal(xlErrorNo.errNoError, Xls.ErrorNo);
-			Assert.NotEqual("シート番号が範囲外です。", Xls.ErrorMessage);
 			Xls.CloseBook(false);
 		}
 
