@@ -158,13 +158,13 @@ namespace JalvoRia.PDF
 			{
 				byte[] data = obj.GetStream() ?? new byte[0];
 				int len = obj.GetStreamLength();
-				if( obj.FilterType == StreamObject.enum_FilterType.Flate )
+				if( obj.FilterType == StreamObject.Filter.Flate )
 				{
 					data = ZlibEncoder.Compress( data, len );
 					len = data.Length;
 					obj.Dictionary[ "Filter" ] = "/FlateDecode";
 				}
-				else if( obj.FilterType == StreamObject.enum_FilterType.DCTDecode )
+				else if( obj.FilterType == StreamObject.Filter.DCTDecode )
 				{
 					obj.Dictionary[ "Filter" ] = "/DCTDecode";
 				}

@@ -182,12 +182,12 @@ namespace JalvoRia.PDF.Objects
 						opaque.Save( ms, codec, ep );
 					}
 					SetData( ms.ToArray() );
-					FilterType = enum_FilterType.DCTDecode;
+					FilterType = Filter.DCTDecode;
 				}
 				else
 				{
 					SetData( rgb );
-					FilterType = enum_FilterType.Flate;
+					FilterType = Filter.Flate;
 				}
 			}
 			if( hasAlpha )

@@ -9,8 +9,8 @@ namespace JalvoRia.PDF.Objects
     public class StreamObject : PDFObject
     {
         protected MemoryStream m_MemoryStream;
-        protected enum_FilterType m_FilterType = enum_FilterType.Flate;
-        public enum enum_FilterType
+        protected Filter m_FilterType = Filter.Flate;
+        public enum Filter
         {
             Raw = 0,
             Flate = 1,
@@ -62,7 +62,7 @@ namespace JalvoRia.PDF.Objects
             this.Dictionary["Length"] = m_MemoryStream.Length;
         }
 
-        public enum_FilterType FilterType
+        public Filter FilterType
         {
             get
             {
