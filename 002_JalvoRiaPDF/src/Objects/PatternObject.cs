@@ -45,7 +45,6 @@ namespace JalvoRia.PDF.Objects
 			ArrayObject bbox = new ArrayObject(0, 0, brushImage.Width, brushImage.Height);
 
 			// Dictionary 設定
-			ArrayObject range = new ArrayObject();
 			Dictionary["Type"] = "/Pattern";			// Patternの場合は"Pattern"で固定。某入力はしない。
 			Dictionary["PatternType"] = 1;
 			Dictionary["PaintType"] = 1;

@@ -149,7 +149,6 @@ namespace JalvoRia.PDF.Drawing.EMF.Records {
 			int ret = 0;
 			foreach(FieldInfo fi in GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)) {
 				int l = 0;
-				object v = fi.GetValue(this);
 				bool bObject = fi.GetCustomAttributes(typeof(ObjectIDAttribute), true).Length > 0;
 				if(fi.FieldType.BaseType == typeof(Records.Record)) {
 					Record sb = (Record) new System.ComponentModel.Design.Serialization.InstanceDescriptor(
