@@ -69,10 +69,10 @@ namespace JalvoRia.PDF.Drawing.EMF {
 						}
 					}
 					if(bRead) {
-						Record fd = (Record) new System.ComponentModel.Design.Serialization.InstanceDescriptor(typ.GetConstructor(new Type[0]), new ArrayList()).Invoke();
-						fd.SetDocument(doc);
-						fd.Read(buf, 0, iSize);
-						doc.Add(fd);
+						Record rec = (Record) new System.ComponentModel.Design.Serialization.InstanceDescriptor(typ.GetConstructor(new Type[0]), new ArrayList()).Invoke();
+						rec.SetDocument(doc);
+						rec.Read(buf, 0, iSize);
+						doc.Add(rec);
 					}
 				}
 			}

@@ -46,13 +46,13 @@ namespace JalvoRia.PDF.Drawing.EMF {
 				g.SetClip(rgn, CombineMode.Replace);
 
 				// EMF相当を一枚のメタファイルに全部描く座標を計算する
-				RectangleF rect2 = rect;
-				rect2.Offset(-1, -1);
-				rect2.Width += 2;
-				rect2.Height += 2;
+				RectangleF frame = rect;
+				frame.Offset(-1, -1);
+				frame.Width += 2;
+				frame.Height += 2;
 				IntPtr hdc = g.GetHdc();
-				MemoryStream strm2 = new MemoryStream();
-				Metafile mf = new Metafile(strm2, hdc, rect2, MetafileFrameUnit.Pixel);
+				MemoryStream strm = new MemoryStream();
+				Metafile mf = new Metafile(strm, hdc, frame, MetafileFrameUnit.Pixel);
 				g.ReleaseHdc(hdc);
 				g.Restore(gs);
 				g.Dispose();
@@ -61,16 +61,16 @@ namespace JalvoRia.PDF.Drawing.EMF {
 				try {
 				g.ScaleTransform(magnification, magnification);
 				g.SetClip(rgn, CombineMode.Replace);
-				g.IntersectClip(rect2);
-				g.FillRectangle(Brushes.Black, rect2);
+				g.IntersectClip(frame);
+				g.FillRectangle(Brushes.Black, frame);
 				} catch(OutOfMemoryException) {
 					// Mono の GDI+ は大きなリージョンをビットマップにできない (下で走査矩形から求める)
 				}
 				mf.Dispose();
 				g.Dispose();
 
-				strm2.Seek(0, SeekOrigin.Begin);
-				Document rdoc = Reader.Read(strm2, new Type[]{typeof(EMR_POLYGON16),
+				strm.Seek(0, SeekOrigin.Begin);
+				Document rdoc = Reader.Read(strm, new Type[]{typeof(EMR_POLYGON16),
 																typeof(EMR_POLYPOLYGON16),
 																typeof(EMR_POLYGON),
 																typeof(EMR_POLYPOLYGON),
@@ -79,52 +79,52 @@ namespace JalvoRia.PDF.Drawing.EMF {
 				foreach(Record r in rdoc) {
 					if(r is EMR_MODIFYWORLDTRANSFORM) break;
 					if(r is EMR_POLYGON16) {
-						int enableCount = 0;
+						int outsideCount = 0;
 						EMR_POLYGON16 pg = (EMR_POLYGON16) r;
-						ArrayList aa = new ArrayList();
+						ArrayList poly = new ArrayList();
 						foreach(POINTS pt in pg.apts) {
 							if(pt.x < 0 || rect.Right * magnification < pt.x
 								|| pt.y < 0 || rect.Bottom * magnification < pt.y) {
-								enableCount++;
+								outsideCount++;
 							}
-							aa.Add(new Point(pt.x, pt.y));
+							poly.Add(new Point(pt.x, pt.y));
 						}
-						if(enableCount < pg.apts.Length)
-							ret.Add(OptimizePoints(aa));
+						if(outsideCount < pg.apts.Length)
+							ret.Add(OptimizePoints(poly));
 					} else if(r is EMR_POLYGON) {
 						EMR_POLYGON pg = (EMR_POLYGON) r;
-						ArrayList aa = new ArrayList();
+						ArrayList poly = new ArrayList();
 						foreach(POINTL pt in pg.apts) {
-							aa.Add(new Point(pt.x, pt.y));
+							poly.Add(new Point(pt.x, pt.y));
 						}
-						ret.Add(OptimizePoints(aa));
+						ret.Add(OptimizePoints(poly));
 					} else if(r is EMR_POLYPOLYGON16) {
 						EMR_POLYPOLYGON16 pg = (EMR_POLYPOLYGON16) r;
 						int k = 0;
 						for(int j = 0; j < pg.nPolys; j++) {
-							ArrayList aa = new ArrayList();
+							ArrayList poly = new ArrayList();
 							for(int i = 0; i < pg.aPolyCounts[j]; i++) {
 								POINTS pt = pg.apts[k];
-								aa.Add(new Point(pt.x, pt.y));
+								poly.Add(new Point(pt.x, pt.y));
 								k++;
 							}
-							ret.Add(OptimizePoints(aa));
+							ret.Add(OptimizePoints(poly));
 						}
 					} else if(r is EMR_POLYPOLYGON) {
 						EMR_POLYPOLYGON pg = (EMR_POLYPOLYGON) r;
 						int k = 0;
 						foreach(uint c in pg.aPolyCounts) {
-							ArrayList aa = new ArrayList();
+							ArrayList poly = new ArrayList();
 							for(int i = 0; i < c; i++) {
 								POINTL pt = pg.apts[k];
-								aa.Add(new Point(pt.x, pt.y));
+								poly.Add(new Point(pt.x, pt.y));
 								k++;
 							}
-							ret.Add(OptimizePoints(aa));
+							ret.Add(OptimizePoints(poly));
 						}
 					}
 				}
-				strm2.Close();
+				strm.Close();
 			}
 
 			if(ret.Count == 0 && rgn.GetRegionData().Data.Length != 36) {
@@ -132,12 +132,12 @@ namespace JalvoRia.PDF.Drawing.EMF {
 				ret.AddRange(ScanOutlines(rgn, magnification));
 			}
 			if(ret.Count == 0) {
-				ArrayList aa = new ArrayList();
-				aa.Add(new Point((int)(rect.Left * magnification), (int)(rect.Top * magnification) - 1));
-				aa.Add(new Point((int)(rect.Left * magnification), (int)(rect.Bottom * magnification)));
-				aa.Add(new Point((int)(rect.Right * magnification), (int)(rect.Bottom * magnification)));
-				aa.Add(new Point((int)(rect.Right * magnification), (int)(rect.Top * magnification) - 1));
-				ret.Add(aa);
+				ArrayList poly = new ArrayList();
+				poly.Add(new Point((int)(rect.Left * magnification), (int)(rect.Top * magnification) - 1));
+				poly.Add(new Point((int)(rect.Left * magnification), (int)(rect.Bottom * magnification)));
+				poly.Add(new Point((int)(rect.Right * magnification), (int)(rect.Bottom * magnification)));
+				poly.Add(new Point((int)(rect.Right * magnification), (int)(rect.Top * magnification) - 1));
+				ret.Add(poly);
 			}
 
 			return (ArrayList[]) ret.ToArray(typeof(ArrayList));

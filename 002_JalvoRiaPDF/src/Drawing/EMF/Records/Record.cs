@@ -151,10 +151,10 @@ namespace JalvoRia.PDF.Drawing.EMF.Records {
 				int l = 0;
 				bool bObject = fi.GetCustomAttributes(typeof(ObjectIDAttribute), true).Length > 0;
 				if(fi.FieldType.BaseType == typeof(Records.Record)) {
-					Record sb = (Record) new System.ComponentModel.Design.Serialization.InstanceDescriptor(
+					Record sub = (Record) new System.ComponentModel.Design.Serialization.InstanceDescriptor(
 						fi.FieldType.GetConstructor(new Type[0]), new ArrayList()).Invoke();
-					l = sb.Read(buf, pos, len);
-					fi.SetValue(this, sb);
+					l = sub.Read(buf, pos, len);
+					fi.SetValue(this, sub);
 				} else if(fi.FieldType == typeof(byte)) {
 					fi.SetValue(this, buf[pos]);
 					l = 1;
