@@ -1011,9 +1011,9 @@ namespace 入札探偵
 
 		private void NewMenu_Load(object sender, EventArgs e)
 		{
-			CsvProcess instance = CsvProcess.getInstance();
+			CsvProcess csvProcess = CsvProcess.getInstance();
 			// Registered before any load, including the command-line one.
-			instance.MainForm = this;
+			csvProcess.MainForm = this;
 			if (_commandLineFilename != null)
 			{
 				LoadCsvFile(_commandLineFilename);
@@ -1028,37 +1028,37 @@ namespace 入札探偵
 			TabControl tabControl = (TabControl)sender;
 			TabPage tabPage = tabControl.TabPages[e.Index];
 			Font font = e.Font;
-			Brush brush = Brushes.Black;
-			Brush brush2 = SystemBrushes.ControlLight;
-			int num = 0;
+			Brush textBrush = Brushes.Black;
+			Brush backBrush = SystemBrushes.ControlLight;
+			int textOffset = 0;
 			// The selected tab gets a gold strip along its top edge and a body shifted 3px down.
 			// Unselected tab text is drawn 1px lower to line up with it.
 			if (e.State == DrawItemState.Selected)
 			{
-				brush2 = SystemBrushes.Control;
+				backBrush = SystemBrushes.Control;
 				Rectangle bounds = e.Bounds;
-				Rectangle rectangle = new Rectangle(bounds.X, e.Bounds.Y + 3, e.Bounds.Width, e.Bounds.Height - 3);
+				Rectangle bodyRectangle = new Rectangle(bounds.X, e.Bounds.Y + 3, e.Bounds.Width, e.Bounds.Height - 3);
 				bounds = e.Bounds;
-				Rectangle rectangle2 = new Rectangle(bounds.X, e.Bounds.Y - 2, e.Bounds.Width, 7);
-				e.Graphics.FillRectangle(brush2, rectangle);
-				e.Graphics.FillRectangle(Brushes.Gold, rectangle2);
+				Rectangle stripRectangle = new Rectangle(bounds.X, e.Bounds.Y - 2, e.Bounds.Width, 7);
+				e.Graphics.FillRectangle(backBrush, bodyRectangle);
+				e.Graphics.FillRectangle(Brushes.Gold, stripRectangle);
 			}
 			else
 			{
-				e.Graphics.FillRectangle(brush2, e.Bounds);
-				num = 1;
+				e.Graphics.FillRectangle(backBrush, e.Bounds);
+				textOffset = 1;
 			}
 			// Gray text on the summary tab mirrors the selection block in tab_Output_Selecting.
 			if (!KekkaFile && tabPage == tabPage_ShukeiHyo)
 			{
-				brush = Brushes.Gray;
+				textBrush = Brushes.Gray;
 			}
 			StringFormat stringFormat = new StringFormat();
 			stringFormat.Alignment = StringAlignment.Center;
 			stringFormat.LineAlignment = StringAlignment.Center;
 			Rectangle bounds2 = e.Bounds;
-			RectangleF layoutRectangle = new RectangleF(bounds2.X, e.Bounds.Y + num, e.Bounds.Width, e.Bounds.Height);
-			e.Graphics.DrawString(tabPage.Text, font, brush, layoutRectangle, stringFormat);
+			RectangleF layoutRectangle = new RectangleF(bounds2.X, e.Bounds.Y + textOffset, e.Bounds.Width, e.Bounds.Height);
+			e.Graphics.DrawString(tabPage.Text, font, textBrush, layoutRectangle, stringFormat);
 		}
 
 		private void btn_FileOpen_Click(object sender, EventArgs e)
@@ -1077,9 +1077,9 @@ namespace 入札探偵
 				openFileDialog.FilterIndex = 0;
 				openFileDialog.Multiselect = false;
 				openFileDialog.CheckPathExists = true;
-				DialogResult val = openFileDialog.ShowDialog();
+				DialogResult result = openFileDialog.ShowDialog();
 				string fileName = "";
-				if (val == DialogResult.OK)
+				if (result == DialogResult.OK)
 				{
 					fileName = openFileDialog.FileName;
 					// An early return inside the try still runs the finally, so the busy flag is
@@ -1116,9 +1116,9 @@ namespace 入札探偵
 			{
 				return;
 			}
-			string[] array = (string[])e.Data.GetData(DataFormats.FileDrop);
+			string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
 			// Only the first dropped file is used; extra files are ignored.
-			if (array != null && array.Count() > 0)
+			if (files != null && files.Count() > 0)
 			{
 				if (!ProgramRunningStart())
 				{
@@ -1126,7 +1126,7 @@ namespace 入札探偵
 				}
 				try
 				{
-					string fileName = array[0];
+					string fileName = files[0];
 					if (!LoadCsvFile(fileName))
 					{
 						return;
@@ -1159,8 +1159,8 @@ namespace 入札探偵
 				// Cleared before loading. A failed or throwing load then leaves ReadFile false,
 				// and the finally blanks the fields and disables the tabs.
 				ReadFile = false;
-				CsvProcess instance = CsvProcess.getInstance();
-				if (!instance.LoadFile(fileName))
+				CsvProcess csvProcess = CsvProcess.getInstance();
+				if (!csvProcess.LoadFile(fileName))
 				{
 					ReadFile = false;
 					return false;
@@ -1168,20 +1168,20 @@ namespace 入札探偵
 				// Reset on each load so a previous Kekka file cannot leave the summary tab
 				// reachable.
 				KekkaFile = false;
-				if (instance.CsvFileType.GetCsvNyusatsuSeidoType() == CsvNyusatsuSeidoType.Kekka)
+				if (csvProcess.CsvFileType.GetCsvNyusatsuSeidoType() == CsvNyusatsuSeidoType.Kekka)
 				{
 					KekkaFile = true;
 				}
 				ReadFile = true;
-				txt_DataCount.Text = instance.CsvDatas.Count.ToString("#,##0");
-				txt_InputDateFrom.Text = instance.BiddingFromDate.ToString("yyyy/MM/dd");
-				txt_InputDateTo.Text = instance.BiddingToDate.ToString("yyyy/MM/dd");
+				txt_DataCount.Text = csvProcess.CsvDatas.Count.ToString("#,##0");
+				txt_InputDateFrom.Text = csvProcess.BiddingFromDate.ToString("yyyy/MM/dd");
+				txt_InputDateTo.Text = csvProcess.BiddingToDate.ToString("yyyy/MM/dd");
 				txt_FileName.Text = fileName;
 				// Moves the caret to the end so the tail of a long path stays visible.
 				txt_FileName.SelectionStart = txt_FileName.Text.Length;
 				lbl_FileType.Text = "";
 				lbl_FileType.Visible = false;
-				switch (instance.CsvFileType.GetCsvNyusatsuSeidoType())
+				switch (csvProcess.CsvFileType.GetCsvNyusatsuSeidoType())
 				{
 				case CsvNyusatsuSeidoType.Kekka:
 					lbl_FileType.Text = "結果";
@@ -1353,19 +1353,19 @@ namespace 入札探偵
 		public void SetOutputColumnSettingList()
 		{
 			lst_OutputColumnSettingList.Items.Clear();
-			CsvProcess instance = CsvProcess.getInstance();
-			CsvNyusatsuSeidoType csvNyusatsuSeidoType = instance.CsvFileType.GetCsvNyusatsuSeidoType();
-			ListGroups instance2 = ListGroups.Instance;
-			foreach (ListGroup current in instance2.GroupList)
+			CsvProcess csvProcess = CsvProcess.getInstance();
+			CsvNyusatsuSeidoType csvNyusatsuSeidoType = csvProcess.CsvFileType.GetCsvNyusatsuSeidoType();
+			ListGroups listGroups = ListGroups.Instance;
+			foreach (ListGroup listGroup in listGroups.GroupList)
 			{
 				// Format must name a CsvTitleType member. An unknown name makes Enum.Parse throw
 				// to the caller.
-				CsvTitleType type = (CsvTitleType)Enum.Parse(typeof(CsvTitleType), current.Format);
-				CsvNyusatsuSeidoType csvNyusatsuSeidoType2 = type.GetCsvNyusatsuSeidoType();
+				CsvTitleType type = (CsvTitleType)Enum.Parse(typeof(CsvTitleType), listGroup.Format);
+				CsvNyusatsuSeidoType groupSeidoType = type.GetCsvNyusatsuSeidoType();
 				// Only templates whose format maps to the loaded file's bidding type are listed.
-				if (csvNyusatsuSeidoType2 == csvNyusatsuSeidoType)
+				if (groupSeidoType == csvNyusatsuSeidoType)
 				{
-					lst_OutputColumnSettingList.Items.Add(current);
+					lst_OutputColumnSettingList.Items.Add(listGroup);
 				}
 			}
 			// The first template is preselected so Edit, Delete and Create have a target.
@@ -1416,15 +1416,15 @@ namespace 入札探偵
 		public void SetOutputKigyoGroup()
 		{
 			lst_OutputKigyoGroup.Items.Clear();
-			CsvProcess instance = CsvProcess.getInstance();
+			CsvProcess csvProcess = CsvProcess.getInstance();
 			// Company groups are listed only for Kekka files. For other types the list stays empty
 			// and the buttons are not updated, because the summary tab cannot be reached.
-			if (instance.CsvFileType.GetCsvNyusatsuSeidoType() == CsvNyusatsuSeidoType.Kekka)
+			if (csvProcess.CsvFileType.GetCsvNyusatsuSeidoType() == CsvNyusatsuSeidoType.Kekka)
 			{
-				Groups instance2 = Groups.Instance;
-				foreach (Group current in instance2.GroupList)
+				Groups groups = Groups.Instance;
+				foreach (Group group in groups.GroupList)
 				{
-					lst_OutputKigyoGroup.Items.Add(current);
+					lst_OutputKigyoGroup.Items.Add(group);
 				}
 				if (lst_OutputKigyoGroup.Items.Count > 0)
 				{
@@ -1454,8 +1454,8 @@ namespace 入札探偵
 			// and orderer order.
 			rdo_SelectPaperSizeA4.Checked = true;
 			rdo_SortOrderHachuSha.Checked = true;
-			CsvProcess instance = CsvProcess.getInstance();
-			CsvNyusatsuSeidoType csvNyusatsuSeidoType = instance.CsvFileType.GetCsvNyusatsuSeidoType();
+			CsvProcess csvProcess = CsvProcess.getInstance();
+			CsvNyusatsuSeidoType csvNyusatsuSeidoType = csvProcess.CsvFileType.GetCsvNyusatsuSeidoType();
 			switch (csvNyusatsuSeidoType)
 			{
 			case CsvNyusatsuSeidoType.Koukoku:
@@ -1480,47 +1480,47 @@ namespace 入札探偵
 				rdo_SortOrderRakusatsuRitsu.Enabled = true;
 				break;
 			}
-			IchiranhyoPrintouts instance2 = IchiranhyoPrintouts.Instance;
-			foreach (IchiranhyoPrintout current in instance2.IchiranhyoPrintoutList)
+			IchiranhyoPrintouts printouts = IchiranhyoPrintouts.Instance;
+			foreach (IchiranhyoPrintout printout in printouts.IchiranhyoPrintoutList)
 			{
 				// Name holds a CsvNyusatsuSeidoType member name. Enum.Parse throws on anything
 				// else.
-				CsvNyusatsuSeidoType csvNyusatsuSeidoType2 = (CsvNyusatsuSeidoType)Enum.Parse(typeof(CsvNyusatsuSeidoType), current.Name);
-				if (csvNyusatsuSeidoType2 != csvNyusatsuSeidoType)
+				CsvNyusatsuSeidoType printoutSeidoType = (CsvNyusatsuSeidoType)Enum.Parse(typeof(CsvNyusatsuSeidoType), printout.Name);
+				if (printoutSeidoType != csvNyusatsuSeidoType)
 				{
 					continue;
 				}
 				// Stored values are compared with enum names. An unrecognized value leaves that
 				// radio group at its default.
-				if (PaperKind.A4.ToString().Equals(current.SelectPaperSize))
+				if (PaperKind.A4.ToString().Equals(printout.SelectPaperSize))
 				{
 					rdo_SelectPaperSizeA4.Checked = true;
 				}
-				else if (PaperKind.B4.ToString().Equals(current.SelectPaperSize))
+				else if (PaperKind.B4.ToString().Equals(printout.SelectPaperSize))
 				{
 					rdo_SelectPaperSizeB4.Checked = true;
 				}
-				else if (PaperKind.A3.ToString().Equals(current.SelectPaperSize))
+				else if (PaperKind.A3.ToString().Equals(printout.SelectPaperSize))
 				{
 					rdo_SelectPaperSizeA3.Checked = true;
 				}
-				if (SortOrder.HachuSha.ToString().Equals(current.SortOrder))
+				if (SortOrder.HachuSha.ToString().Equals(printout.SortOrder))
 				{
 					rdo_SortOrderHachuSha.Checked = true;
 				}
-				else if (SortOrder.HappyoDate.ToString().Equals(current.SortOrder))
+				else if (SortOrder.HappyoDate.ToString().Equals(printout.SortOrder))
 				{
 					rdo_SortOrderHappyoDate.Checked = true;
 				}
-				else if (SortOrder.NyusatsuDate.ToString().Equals(current.SortOrder))
+				else if (SortOrder.NyusatsuDate.ToString().Equals(printout.SortOrder))
 				{
 					rdo_SortOrderNyusatsuDate.Checked = true;
 				}
-				else if (SortOrder.RakusatsuRitsu.ToString().Equals(current.SortOrder))
+				else if (SortOrder.RakusatsuRitsu.ToString().Equals(printout.SortOrder))
 				{
 					rdo_SortOrderRakusatsuRitsu.Checked = true;
 				}
-				else if (SortOrder.RakusatsuSha.ToString().Equals(current.SortOrder))
+				else if (SortOrder.RakusatsuSha.ToString().Equals(printout.SortOrder))
 				{
 					rdo_SortOrderRakusatsuSha.Checked = true;
 				}
@@ -1597,10 +1597,10 @@ namespace 入札探偵
 			}
 			try
 			{
-				ListGroups instance = ListGroups.Instance;
+				ListGroups listGroups = ListGroups.Instance;
 				// The removal is saved to the settings store before the list box changes.
-				instance.GroupList.Remove(listGroup);
-				ListGroups.Write(instance, "");
+				listGroups.GroupList.Remove(listGroup);
+				ListGroups.Write(listGroups, "");
 				// The index is read before removal. The same index then points at the next item,
 				// or is clamped to the last one. Example: with 3 items, deleting index 2 leaves 2
 				// items, so index 1 is selected.
@@ -1633,29 +1633,29 @@ namespace 入札探偵
 		{
 			// A new group is appended. An existing one is removed and reinserted at the same
 			// position so the list box redraws its DisplayName.
-			int num = lst_OutputColumnSettingList.Items.IndexOf(targetGroup);
-			if (num == -1)
+			int index = lst_OutputColumnSettingList.Items.IndexOf(targetGroup);
+			if (index == -1)
 			{
 				lst_OutputColumnSettingList.Items.Add(targetGroup);
 				lst_OutputColumnSettingList.SelectedItem = targetGroup;
 				return;
 			}
 			lst_OutputColumnSettingList.Items.Remove(targetGroup);
-			lst_OutputColumnSettingList.Items.Insert(num, targetGroup);
+			lst_OutputColumnSettingList.Items.Insert(index, targetGroup);
 			lst_OutputColumnSettingList.SelectedItem = targetGroup;
 		}
 
 		public void UpdateOutputKigyoGroupSettingList(Group targetGroup)
 		{
-			int num = lst_OutputKigyoGroup.Items.IndexOf(targetGroup);
-			if (num == -1)
+			int index = lst_OutputKigyoGroup.Items.IndexOf(targetGroup);
+			if (index == -1)
 			{
 				lst_OutputKigyoGroup.Items.Add(targetGroup);
 				lst_OutputKigyoGroup.SelectedItem = targetGroup;
 				return;
 			}
 			lst_OutputKigyoGroup.Items.Remove(targetGroup);
-			lst_OutputKigyoGroup.Items.Insert(num, targetGroup);
+			lst_OutputKigyoGroup.Items.Insert(index, targetGroup);
 			lst_OutputKigyoGroup.SelectedItem = targetGroup;
 		}
 
@@ -1677,18 +1677,18 @@ namespace 入札探偵
 			}
 			try
 			{
-				PaperKind val = PaperKind.A4;
+				PaperKind paperKind = PaperKind.A4;
 				if (rdo_SelectPaperSizeA4.Checked)
 				{
-					val = PaperKind.A4;
+					paperKind = PaperKind.A4;
 				}
 				else if (rdo_SelectPaperSizeB4.Checked)
 				{
-					val = PaperKind.B4;
+					paperKind = PaperKind.B4;
 				}
 				else if (rdo_SelectPaperSizeA3.Checked)
 				{
-					val = PaperKind.A3;
+					paperKind = PaperKind.A3;
 				}
 				else
 				{
@@ -1696,33 +1696,33 @@ namespace 入札探偵
 					return;
 				}
 				SortOrder sortOrder = SortOrder.HachuSha;
-				// text is the column heading looked up in the template's ListNames to confirm that
-				// the sort key is printed.
-				string text = "";
+				// sortColumnTitle is the column heading looked up in the template's ListNames to
+				// confirm that the sort key is printed.
+				string sortColumnTitle = "";
 				if (rdo_SortOrderHachuSha.Checked)
 				{
 					sortOrder = SortOrder.HachuSha;
-					text = "発注者名";
+					sortColumnTitle = "発注者名";
 				}
 				else if (rdo_SortOrderHappyoDate.Checked)
 				{
 					sortOrder = SortOrder.HappyoDate;
-					text = "発表日";
+					sortColumnTitle = "発表日";
 				}
 				else if (rdo_SortOrderNyusatsuDate.Checked)
 				{
 					sortOrder = SortOrder.NyusatsuDate;
-					text = "入札日";
+					sortColumnTitle = "入札日";
 				}
 				else if (rdo_SortOrderRakusatsuRitsu.Checked)
 				{
 					sortOrder = SortOrder.RakusatsuRitsu;
-					text = "落札率";
+					sortColumnTitle = "落札率";
 				}
 				else if (rdo_SortOrderRakusatsuSha.Checked)
 				{
 					sortOrder = SortOrder.RakusatsuSha;
-					text = "落札者名";
+					sortColumnTitle = "落札者名";
 				}
 				else
 				{
@@ -1736,26 +1736,26 @@ namespace 入札探偵
 				}
 				else
 				{
-					bool flag = false;
-					foreach (string current in listGroup.ListNames)
+					bool sortColumnListed = false;
+					foreach (string listName in listGroup.ListNames)
 					{
-						if (text.Equals(current))
+						if (sortColumnTitle.Equals(listName))
 						{
-							flag = true;
+							sortColumnListed = true;
 							break;
 						}
 					}
-					if (!flag)
+					if (!sortColumnListed)
 					{
 						// Button2 makes No the default when the sort column is missing.
-						DialogResult val2 = MessageBox.Show(string.Format("並び順に指定された「{0}」は出力項目に含まれておりません\nこのまま一覧表を作成してよろしいですか？", text), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
-						if (val2 != DialogResult.Yes)
+						DialogResult answer = MessageBox.Show(string.Format("並び順に指定された「{0}」は出力項目に含まれておりません\nこのまま一覧表を作成してよろしいですか？", sortColumnTitle), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
+						if (answer != DialogResult.Yes)
 						{
 							return;
 						}
 					}
 					ReportCreateIchiranhyo reportCreateIchiranhyo = new ReportCreateIchiranhyo();
-					if (reportCreateIchiranhyo.CreateIchiranhyo(this, val, sortOrder, listGroup))
+					if (reportCreateIchiranhyo.CreateIchiranhyo(this, paperKind, sortOrder, listGroup))
 					{
 						StatusWrite(OutputMessageExt.GetMessage(OutputMessage.IchiranhyoSuccess));
 					}
@@ -1768,26 +1768,26 @@ namespace 入札探偵
 					// Paper size and sort order are remembered per bidding type. The entry is
 					// keyed by the type name, created on first use, and restored by
 					// SetIchiranhyoPrintOutParameter on the next load.
-					CsvNyusatsuSeidoType name = CsvProcess.getInstance().CsvFileType.GetCsvNyusatsuSeidoType();
-					IchiranhyoPrintouts instance = IchiranhyoPrintouts.Instance;
+					CsvNyusatsuSeidoType seidoType = CsvProcess.getInstance().CsvFileType.GetCsvNyusatsuSeidoType();
+					IchiranhyoPrintouts printouts = IchiranhyoPrintouts.Instance;
 					IchiranhyoPrintout ichiranhyoPrintout = null;
-					foreach (IchiranhyoPrintout current2 in instance.IchiranhyoPrintoutList)
+					foreach (IchiranhyoPrintout printout in printouts.IchiranhyoPrintoutList)
 					{
-						if (name.ToString().Equals(current2.Name))
+						if (seidoType.ToString().Equals(printout.Name))
 						{
-							ichiranhyoPrintout = current2;
+							ichiranhyoPrintout = printout;
 							break;
 						}
 					}
 					if (ichiranhyoPrintout == null)
 					{
-						ichiranhyoPrintout = new IchiranhyoPrintout(name.ToString());
-						instance.IchiranhyoPrintoutList.Add(ichiranhyoPrintout);
+						ichiranhyoPrintout = new IchiranhyoPrintout(seidoType.ToString());
+						printouts.IchiranhyoPrintoutList.Add(ichiranhyoPrintout);
 					}
-					ichiranhyoPrintout.Format = name.ToString();
-					ichiranhyoPrintout.SelectPaperSize = val.ToString();
+					ichiranhyoPrintout.Format = seidoType.ToString();
+					ichiranhyoPrintout.SelectPaperSize = paperKind.ToString();
 					ichiranhyoPrintout.SortOrder = sortOrder.ToString();
-					IchiranhyoPrintouts.Write(instance);
+					IchiranhyoPrintouts.Write(printouts);
 				}
 			}
 			catch (Exception ex)
@@ -1876,9 +1876,9 @@ namespace 入札探偵
 			}
 			try
 			{
-				Groups instance = Groups.Instance;
-				instance.GroupList.Remove(group);
-				Groups.Write(instance, "");
+				Groups groups = Groups.Instance;
+				groups.GroupList.Remove(group);
+				Groups.Write(groups, "");
 				int selectedIndex = lst_OutputKigyoGroup.SelectedIndex;
 				lst_OutputKigyoGroup.Items.Remove(group);
 				if (lst_OutputKigyoGroup.Items.Count != 0)
@@ -2194,9 +2194,9 @@ namespace 入札探偵
 					list.Add(item);
 				}
 			}
-			foreach (ListGroup item2 in lst_OutputColumnSettingList.Items)
+			foreach (ListGroup item in lst_OutputColumnSettingList.Items)
 			{
-				list.Add(item2);
+				list.Add(item);
 			}
 			ListGroups.Instance.GroupList = list;
 			ListGroups.Write(ListGroups.Instance, "");
@@ -2248,27 +2248,27 @@ namespace 入札探偵
 		private void CheckListItemsWarning()
 		{
 			toolStripStatusAlert.Visible = false;
-			int num = 0;
+			int columnCount = 0;
 			ListGroup listGroup = (ListGroup)lst_OutputColumnSettingList.SelectedItem;
 			if (listGroup != null)
 			{
-				num = listGroup.ListNames.Count;
+				columnCount = listGroup.ListNames.Count;
 			}
 			if (rdo_SelectPaperSizeA4.Checked)
 			{
-				if (num > 15)
+				if (columnCount > 15)
 				{
 					toolStripStatusAlert.Visible = true;
 				}
 			}
 			else if (rdo_SelectPaperSizeB4.Checked)
 			{
-				if (num > 18)
+				if (columnCount > 18)
 				{
 					toolStripStatusAlert.Visible = true;
 				}
 			}
-			else if (rdo_SelectPaperSizeA3.Checked && num > 25)
+			else if (rdo_SelectPaperSizeA3.Checked && columnCount > 25)
 			{
 				toolStripStatusAlert.Visible = true;
 			}
@@ -2367,8 +2367,8 @@ namespace 入札探偵
 			saveFileDialog.OverwritePrompt = true;
 			saveFileDialog.FileName = "入札探偵(一覧表出力項目)設定.xml";
 			saveFileDialog.RestoreDirectory = true;
-			DialogResult val = saveFileDialog.ShowDialog();
-			if (val != DialogResult.OK)
+			DialogResult result = saveFileDialog.ShowDialog();
+			if (result != DialogResult.OK)
 			{
 				return;
 			}
@@ -2392,8 +2392,8 @@ namespace 入札探偵
 			openFileDialog.Title = "一覧表出力項目テンプレート設定ファイルのインポート";
 			openFileDialog.FileName = "入札探偵(一覧表出力項目)設定.xml";
 			openFileDialog.RestoreDirectory = true;
-			DialogResult val = openFileDialog.ShowDialog();
-			if (val != DialogResult.OK)
+			DialogResult result = openFileDialog.ShowDialog();
+			if (result != DialogResult.OK)
 			{
 				return false;
 			}
@@ -2401,8 +2401,8 @@ namespace 入札探偵
 			{
 				// Reading comes first, so an unreadable file reaches the catch before the stored
 				// templates are replaced.
-				ListGroups instance = ListGroups.Read(openFileDialog.FileName);
-				ListGroups.Write(instance, "");
+				ListGroups imported = ListGroups.Read(openFileDialog.FileName);
+				ListGroups.Write(imported, "");
 				// The list is rebuilt from the imported set, filtered by the loaded file's type.
 				SetOutputColumnSettingList();
 				MessageBox.Show("一覧表出力項目テンプレート設定ファイルをインポートしました");
@@ -2424,8 +2424,8 @@ namespace 入札探偵
 			saveFileDialog.OverwritePrompt = true;
 			saveFileDialog.FileName = "入札探偵(出力企業グループ)設定.xml";
 			saveFileDialog.RestoreDirectory = true;
-			DialogResult val = saveFileDialog.ShowDialog();
-			if (val != DialogResult.OK)
+			DialogResult result = saveFileDialog.ShowDialog();
+			if (result != DialogResult.OK)
 			{
 				return;
 			}
@@ -2449,16 +2449,16 @@ namespace 入札探偵
 			openFileDialog.Title = "出力企業グループ設定ファイルのインポート";
 			openFileDialog.FileName = "入札探偵(出力企業グループ)設定.xml";
 			openFileDialog.RestoreDirectory = true;
-			DialogResult val = openFileDialog.ShowDialog();
-			if (val != DialogResult.OK)
+			DialogResult result = openFileDialog.ShowDialog();
+			if (result != DialogResult.OK)
 			{
 				return false;
 			}
 			try
 			{
 				// Reading comes first, so a failed read leaves the stored groups as they were.
-				Groups instance = Groups.Read(openFileDialog.FileName);
-				Groups.Write(instance, "");
+				Groups imported = Groups.Read(openFileDialog.FileName);
+				Groups.Write(imported, "");
 				SetOutputKigyoGroup();
 				MessageBox.Show("出力企業グループ設定ファイルをインポートしました");
 				return true;
