@@ -1036,10 +1036,8 @@ namespace 入札探偵
 			if (e.State == DrawItemState.Selected)
 			{
 				backBrush = SystemBrushes.Control;
-				Rectangle bounds = e.Bounds;
-				Rectangle bodyRectangle = new Rectangle(bounds.X, e.Bounds.Y + 3, e.Bounds.Width, e.Bounds.Height - 3);
-				bounds = e.Bounds;
-				Rectangle stripRectangle = new Rectangle(bounds.X, e.Bounds.Y - 2, e.Bounds.Width, 7);
+				Rectangle bodyRectangle = new Rectangle(e.Bounds.X, e.Bounds.Y + 3, e.Bounds.Width, e.Bounds.Height - 3);
+				Rectangle stripRectangle = new Rectangle(e.Bounds.X, e.Bounds.Y - 2, e.Bounds.Width, 7);
 				e.Graphics.FillRectangle(backBrush, bodyRectangle);
 				e.Graphics.FillRectangle(Brushes.Gold, stripRectangle);
 			}
@@ -1056,8 +1054,7 @@ namespace 入札探偵
 			StringFormat stringFormat = new StringFormat();
 			stringFormat.Alignment = StringAlignment.Center;
 			stringFormat.LineAlignment = StringAlignment.Center;
-			Rectangle bounds2 = e.Bounds;
-			RectangleF layoutRectangle = new RectangleF(bounds2.X, e.Bounds.Y + textOffset, e.Bounds.Width, e.Bounds.Height);
+			RectangleF layoutRectangle = new RectangleF(e.Bounds.X, e.Bounds.Y + textOffset, e.Bounds.Width, e.Bounds.Height);
 			e.Graphics.DrawString(tabPage.Text, font, textBrush, layoutRectangle, stringFormat);
 		}
 
@@ -2186,7 +2183,6 @@ namespace 入札探偵
 			// list.
 			List<ListGroup> groupList = ListGroups.Instance.GroupList;
 			List<ListGroup> list = new List<ListGroup>();
-			string csvTitleTypeStr = CsvProcess.getInstance().CsvFileType.ToString();
 			foreach (ListGroup item in groupList)
 			{
 				if (!lst_OutputColumnSettingList.Items.Contains(item))
