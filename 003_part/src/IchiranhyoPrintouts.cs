@@ -34,10 +34,10 @@ namespace 入札探偵
 
         public static IchiranhyoPrintouts Read()
         {
-            string folderPath = string.Format(@"{0}\{1}\{2}",
+            string relativePath = string.Format(@"{0}\{1}\{2}",
                 Application.CompanyName, Application.ProductName, "IchiranhyoPrintout.xml");
             string filePath = Path.Combine(Environment.GetFolderPath(
-                Environment.SpecialFolder.LocalApplicationData), folderPath);
+                Environment.SpecialFolder.LocalApplicationData), relativePath);
 
             // If no file exists yet, empty settings are used instead of an error.
             if (!File.Exists(filePath))
@@ -65,12 +65,12 @@ namespace 入札探偵
 
         public static void Write(IchiranhyoPrintouts printoutControl)
         {
-            string folderPath = string.Format(@"{0}\{1}\{2}",
+            string relativePath = string.Format(@"{0}\{1}\{2}",
                 Application.CompanyName, Application.ProductName,
                 "IchiranhyoPrintout.xml");
 
             string filePath = Path.Combine(Environment.GetFolderPath(
-                Environment.SpecialFolder.LocalApplicationData), folderPath);
+                Environment.SpecialFolder.LocalApplicationData), relativePath);
 
             string dirName = Path.GetDirectoryName(filePath);
             // Creates the folder, since the first save can happen before it exists.

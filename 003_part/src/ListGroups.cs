@@ -55,7 +55,7 @@ namespace 入札探偵
         /// </summary>
         public static ListGroups Read(string inputFileName = "")
         {
-            string configDir = System.IO.Path.Combine(
+            string configPath = System.IO.Path.Combine(
                 Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
                 string.Format(
                     @"{0}\{1}\{2}",
@@ -65,9 +65,9 @@ namespace 入札探偵
                 );
             if (!"".Equals(inputFileName))
             {
-                configDir = inputFileName;
+                configPath = inputFileName;
             }
-            if (!System.IO.File.Exists(configDir))
+            if (!System.IO.File.Exists(configPath))
             {
                 _instance = new ListGroups();
                 return _instance;
@@ -77,7 +77,7 @@ namespace 入札探偵
             try
             {
                 using (System.IO.FileStream fs =
-                    new System.IO.FileStream(configDir, System.IO.FileMode.Open))
+                    new System.IO.FileStream(configPath, System.IO.FileMode.Open))
                 {
                     _instance = (ListGroups)serializer.Deserialize(fs);
                     return _instance;
@@ -99,7 +99,7 @@ namespace 入札探偵
         /// </summary>
         public static void Write(ListGroups groups, string outputFileName = "")
         {
-            string configDir = System.IO.Path.Combine(
+            string configPath = System.IO.Path.Combine(
                 Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
                 string.Format(
                     @"{0}\{1}\{2}",
@@ -109,9 +109,9 @@ namespace 入札探偵
                 );
             if (!"".Equals(outputFileName))
             {
-                configDir = outputFileName;
+                configPath = outputFileName;
             }
-            string dirName = System.IO.Path.GetDirectoryName(configDir);
+            string dirName = System.IO.Path.GetDirectoryName(configPath);
             if (!System.IO.Directory.Exists(dirName))
             {
                 System.IO.Directory.CreateDirectory(dirName);
@@ -122,7 +122,7 @@ namespace 入札探偵
                 new System.Xml.Serialization.XmlSerializer(typeof(ListGroups));
             //書き込むファイルを開く
             using (System.IO.FileStream fs =
-                new System.IO.FileStream(configDir, System.IO.FileMode.Create))
+                new System.IO.FileStream(configPath, System.IO.FileMode.Create))
             {
                 //シリアル化し、XMLファイルに保存する
                 serializer.Serialize(fs, groups);
