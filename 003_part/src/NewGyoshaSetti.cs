@@ -478,7 +478,7 @@ namespace 入札探偵
             }
         }
 
-        private void NewIchiranSetting_FormClosing(object sender, FormClosingEventArgs e)
+        private void NewGyoshaSetti_FormClosing(object sender, FormClosingEventArgs e)
         {
             //変更がある場合
             if (IsChangeData)
@@ -523,11 +523,11 @@ namespace 入札探偵
             {
                 // For an existing group, the edits are applied to the same object that
                 // Groups.Instance holds.
-                Group newList = TargetGroup;
+                Group group = TargetGroup;
                 if (isNew)
                 {
                     //出力企業グループ設定を作成
-                    newList = new Group(this.txt_OutputKigyoGroupName.Text.Trim());
+                    group = new Group(this.txt_OutputKigyoGroupName.Text.Trim());
                 }
                 //出力対象の企業を処理
                 List<string> datas = new List<string>();
@@ -535,18 +535,18 @@ namespace 入札探偵
                 {
                     datas.Add(dataTag);
                 }
-                newList.Name = this.txt_OutputKigyoGroupName.Text.Trim();
+                group.Name = this.txt_OutputKigyoGroupName.Text.Trim();
                 // The list is replaced, not edited in place, so the reference kept in
                 // outputKigyoGroupNames still holds the old names and the rollback below can
                 // restore them.
-                newList.CompanyNames = datas;
+                group.CompanyNames = datas;
 
                 if (isNew)
                 {
                     //出力企業グループ設定を設定
-                    TargetGroup = newList;
+                    TargetGroup = group;
                     //出力企業グループ設定一覧へ登録
-                    Groups.Instance.GroupList.Add(newList);
+                    Groups.Instance.GroupList.Add(group);
                 }
 
                 //出力企業グループ設定一覧から設定ファイルを作成する
@@ -938,7 +938,7 @@ namespace 入札探偵
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "入札探偵 - 出力企業グループ設定";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.NewIchiranSetting_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.NewGyoshaSetti_FormClosing);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
