@@ -755,17 +755,17 @@ namespace 入札探偵
 
 				// At least one column must be a non-custom one. A list of only custom columns is
 				// rejected.
-				bool noCustom = false;
+				bool hasNonCustom = false;
 				foreach(var item in lst_SelectedOutputColumn.Items)
 				{
 					if (!ListGroups.IsCustomColumn(item.ToString()))
 					{
-						noCustom = true;
+						hasNonCustom = true;
 						break;
 					}
 				}
 
-				if (!noCustom)
+				if (!hasNonCustom)
 				{
 					AbstractCommon.OutputMessageBox(OutputMessage.OutputColulmnNoList2);
 					return;

@@ -572,11 +572,11 @@ namespace 入札探偵
 
                     excel.CloseBook(true);
 
-                    String test = Common.MoveTemporaryFile(excelOutputFile, "一覧表");
+                    String destFile = Common.MoveTemporaryFile(excelOutputFile, "一覧表");
                     // An empty path from MoveTemporaryFile means no file is opened.
-                    if (!"".Equals(test))
+                    if (!"".Equals(destFile))
                     {
-                        Common.FileOpen(test);
+                        Common.FileOpen(destFile);
                     }
                 }
             }
