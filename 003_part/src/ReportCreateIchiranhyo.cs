@@ -132,9 +132,9 @@ namespace 入札探偵
                     if (CsvProcess.CsvFileType.GetCsvNyusatsuSeidoType() == CsvNyusatsuSeidoType.Kekka)
                     {
                         //落札率項目を算出
-                        string rakusatsugaku = csvSplitData[26].Trim();
+                        string rakusatsugaku = csvSplitData[NewSampling.落札価格Index].Trim();
                         decimal rakusatsugakuValue = 0;
-                        string yoteikakaku = csvSplitData[28].Trim();
+                        string yoteikakaku = csvSplitData[NewSampling.予定価格Index].Trim();
                         decimal yoteikakakuValue = 0;
                         // A blank or non-numeric amount counts as 0, so the row shows a blank
                         // ratio rather than failing.
@@ -177,7 +177,7 @@ namespace 入札探偵
                     switch (SortOrder)
                     {
                         case SortOrder.HachuSha:
-                            ichiranhyoItem.Add(csvSplitData[3]);
+                            ichiranhyoItem.Add(csvSplitData[NewSampling.発注者コードIndex]);
                             break;
                         case SortOrder.HappyoDate:
                             // Dates are rewritten as yyyy/MM/dd so string order matches date
@@ -195,7 +195,7 @@ namespace 入札探偵
                             ichiranhyoItem.Add(wkDate);
                             break;
                         case SortOrder.NyusatsuDate:
-                            wkDate = csvSplitData[5];
+                            wkDate = csvSplitData[NewSampling.入札日Index];
                             if (!String.IsNullOrEmpty(wkDate))
                             {
                                 DateTime date;
@@ -207,7 +207,7 @@ namespace 入札探偵
                             ichiranhyoItem.Add(wkDate);
                             break;
                         case SortOrder.RakusatsuSha:
-                            ichiranhyoItem.Add(csvSplitData[24]);
+                            ichiranhyoItem.Add(csvSplitData[NewSampling.落札者名Index]);
                             break;
                         case SortOrder.RakusatsuRitsu:
                             ichiranhyoItem.Add(rakusatsuRitsuSortKey);
