@@ -11,7 +11,7 @@ using static Tests.Part003.DialogHelper;
 namespace Tests.Part003
 {
 	/// <summary>
-	/// The program's jobs P1, P2, P4, P10, P11 and P12 run through NewMenu as a user runs them
+	/// The program's jobs run through NewMenu as a user runs them
 	/// (buttons clicked, dialogs answered by DialogHelper), then the CSV rules they rest on.
 	/// Settings files go to a temporary XDG_DATA_HOME (Mono's LocalApplicationData).
 	/// </summary>
@@ -106,13 +106,13 @@ namespace Tests.Part003
 			return SaveAs("txt_OutputKigyoGroupName", name, edit);
 		}
 
-		// ---- P1 load a bidding CSV ----
+		// ---- load a bidding CSV ----
 
 		[Theory]
 		[InlineData("結果", true)]
 		[InlineData("指名", false)]
 		[InlineData("公告", false)]
-		public void P1_CommandLineFileShowsCountDatesAndType(string type, bool summaryTab)
+		public void CommandLineFileShowsCountDatesAndType(string type, bool summaryTab)
 		{
 			string csv = Csv(type, 7);
 			using (var d = new DialogHelper())
@@ -132,7 +132,7 @@ namespace Tests.Part003
 		}
 
 		[Fact]
-		public void P1_FileButtonAndDroppedFileAreLoaded()
+		public void FileButtonAndDroppedFileAreLoaded()
 		{
 			string kekka = Csv("結果", 3), shimei = Csv("指名", 4);
 			using (NewMenu menu = Open())
@@ -158,7 +158,7 @@ namespace Tests.Part003
 		[Theory]
 		[InlineData(false, "FileNotFound")]
 		[InlineData(true, "FileTypeFailed")]
-		public void P1_MissingOrForeignFileGivesItsMessageAndEmptyFields(bool exists, string message)
+		public void MissingOrForeignFileGivesItsMessageAndEmptyFields(bool exists, string message)
 		{
 			string path = Path.Combine(dir, "other.csv");
 			if (exists) TestData.WriteText(path, "番号,名前,金額\r\n1,山田,100\r\n");
@@ -173,10 +173,10 @@ namespace Tests.Part003
 			}
 		}
 
-		// ---- P2 一覧表 column templates ----
+		// ---- 一覧表 column templates ----
 
 		[Fact]
-		public void P2_TemplatesAreAddedEditedMovedDeletedAndKeptAfterRestart()
+		public void TemplatesAreAddedEditedMovedDeletedAndKeptAfterRestart()
 		{
 			string csv = Csv("結果", 4);
 			string[] defaults = 入札探偵Settings("KekkaIchiranKomoku").Split(',');
@@ -236,7 +236,7 @@ namespace Tests.Part003
 		}
 
 		[Fact]
-		public void P2_TemplatesExportImportAndEmptyNameMessage()
+		public void TemplatesExportImportAndEmptyNameMessage()
 		{
 			string xml = Path.Combine(dir, "templates.xml");
 			using (NewMenu menu = Open(Csv("指名", 3)))
@@ -268,7 +268,7 @@ namespace Tests.Part003
 		}
 
 		[Fact]
-		public void P2_MovingTemplatesOfAnOlderLayoutKeepsEachOnce()
+		public void MovingTemplatesOfAnOlderLayoutKeepsEachOnce()
 		{
 			using (NewMenu menu = Open(Csv("結果", 2)))
 			using (new DialogHelper(TemplateDialog("新1"), TemplateDialog("新2")))
@@ -287,10 +287,10 @@ namespace Tests.Part003
 			Assert.Equal(new[] { "新2", "新1" }, ListGroups.Instance.GroupList.Select(g => g.Name));
 		}
 
-		// ---- P4 company groups ----
+		// ---- company groups ----
 
 		[Fact]
-		public void P4_GroupsAreAddedEditedMovedDeletedExportedImportedAndKept()
+		public void GroupsAreAddedEditedMovedDeletedExportedImportedAndKept()
 		{
 			string csv = Csv("結果", 6), xml = Path.Combine(dir, "groups.xml");
 			using (NewMenu menu = Open(csv))
@@ -358,7 +358,7 @@ namespace Tests.Part003
 			Assert.Contains("その他", File.ReadAllText(SettingsFile(dataHome, "Groups.xml")));
 		}
 
-		// ---- P10 sample pictures, P11 information dialog ----
+		// ---- sample pictures, information dialog ----
 
 		static Action<Form> Picture(List<string> shown)
 		{
@@ -371,7 +371,7 @@ namespace Tests.Part003
 		}
 
 		[Fact]
-		public void P10_P11_SamplesAndInformationDialog()
+		public void SamplesAndInformationDialog()
 		{
 			var shown = new List<string>();
 			string company = null, tel = null, description = null;
@@ -399,10 +399,10 @@ namespace Tests.Part003
 			Assert.StartsWith("『発注者グループ別集計表』", description);
 		}
 
-		// ---- P12 closing while an action runs ----
+		// ---- closing while an action runs ----
 
 		[Fact]
-		public void P12_ClosingWhileAnActionRunsAsksFirst()
+		public void ClosingWhileAnActionRunsAsksFirst()
 		{
 			NewMenu menu = Open(Csv("公告", 2));
 			Assert.True(menu.ProgramRunningStart());

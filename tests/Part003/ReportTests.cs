@@ -15,7 +15,7 @@ using SortOrder = 入札探偵.SortOrder;
 namespace Tests.Part003
 {
 	/// <summary>
-	/// The report jobs P3 and P5-P9 as NewMenu runs them, on CSVs from TestData (the expected
+	/// The report jobs as NewMenu runs them, on CSVs from TestData (the expected
 	/// figures are worked out from its rows by hand), and the rules they rest on. Enum arguments
 	/// are passed as strings: Mono cannot decode an attribute argument of an enum declared in the
 	/// assembly 入札探偵 (TypeLoadException).
@@ -105,7 +105,7 @@ namespace Tests.Part003
 				Assert.True(values[i] == Convert.ToDouble(V(s, c + i, r) ?? 0.0), string.Format("{0} col {1} row {2}: {3}", s.SheetName, c + i, r, V(s, c + i, r)));
 		}
 
-		// ---- P3 一覧表 ------------------------------------------------------------------------
+		// ---- 一覧表 ---------------------------------------------------------------------------
 
 		static readonly string[] KekkaNames = { "発注者名", "入札日", "工事件名", "落札者名", "落札価格", "予定価格", "落札率", "●:[備考欄]", "応札者" };
 
@@ -164,7 +164,7 @@ namespace Tests.Part003
 				new[] { V(s, 0, 1), V(s, 1, 1), V(s, 0, 2), V(s, 1, 2), V(s, 0, 3), V(s, 1, 3) });
 		}
 
-		// ---- P3 paper and sort remembered, too-many-columns warning ---------------------------
+		// ---- paper and sort remembered, too-many-columns warning ------------------------------
 
 		NewMenu LoadWithTemplate(string type, int names)
 		{
@@ -215,7 +215,7 @@ namespace Tests.Part003
 			Assert.Equal(warned, Get<ToolStripStatusLabel>(menu, "toolStripStatusAlert").Visible);
 		}
 
-		// ---- P5 発注者別集計表 -----------------------------------------------------------------
+		// ---- 発注者別集計表 --------------------------------------------------------------------
 
 		/// <summary>
 		/// Companies are rows (3, 5, ... with their うちＪＶ row below, 合計 in row 13); columns 1-3
@@ -238,7 +238,7 @@ namespace Tests.Part003
 			Nums(s, 13, 7, 2, 20450, 5);
 		}
 
-		// ---- P6 発注者グループ別集計表 ---------------------------------------------------------
+		// ---- 発注者グループ別集計表 ------------------------------------------------------------
 
 		/// <summary>
 		/// Orderer classes by code: C130100 都・県 (4), C130201 and C130601 (1306) 区・市 (7),
@@ -257,7 +257,7 @@ namespace Tests.Part003
 			Nums(s, 13, 7, 3, 30420, 5, 2, 22100, 4, 1, 12880, 3);
 		}
 
-		// ---- P7 年間月別受注応札調べ -----------------------------------------------------------
+		// ---- 年間月別受注応札調べ --------------------------------------------------------------
 
 		/// <summary>Four rows per company from row 3; month blocks of three from April (5) to March (38).</summary>
 		[Fact]
@@ -277,7 +277,7 @@ namespace Tests.Part003
 			Nums(s, 23, 1, 14, 28, 179730);
 		}
 
-		// ---- P8 企業別受注物件詳細一覧 ---------------------------------------------------------
+		// ---- 企業別受注物件詳細一覧 ------------------------------------------------------------
 
 		[Theory]
 		[InlineData(new[] { "山田建設", "鈴木工業", "田中組", "佐藤建設", "高橋土木" }, new[] { "山田建設", "鈴木工業", "田中組", "佐藤建設", "高橋土木" })]
@@ -302,7 +302,7 @@ namespace Tests.Part003
 				Assert.Equal("道路改良工事3", V(wb.GetSheet("鈴木工業"), 3, 2));
 		}
 
-		// ---- P9 工事案件別受注・応札一覧 --------------------------------------------------------
+		// ---- 工事案件別受注・応札一覧 -----------------------------------------------------------
 
 		[Fact]
 		public void KojiAnkenBetsu_MarksWinsAndBidsPerProject()
