@@ -10,7 +10,7 @@ using ExcelCreator;
 namespace 入札探偵
 {
     /// <summary>
-    /// A named orderer group. CompanyNames decides which companies get rows in the report and in
+    /// A named company group. CompanyNames decides which companies get rows in the report and in
     /// what order.
     /// </summary>
     public class Group
