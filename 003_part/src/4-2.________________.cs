@@ -141,7 +141,7 @@ namespace 入札探偵
                     xlsCreator.Pos(4, 0).Str = "落札者";
                     xlsCreator.Pos(5, 0).Str = "落札金額";
 
-                    xlsCreator.Pos(0, 0, 6, 0).Attr.PosHorz = xlPosHorz.xlPosCenter;
+                    xlsCreator.Pos(0, 0, 6, 0).Attr.PosHorz = xlPosHorz.xlCenter;
                     xlsCreator.Pos(0, 0, 6, 0).Attr.PosVert = xlPosVert.xlPosTop;
 
                     w = 7;
@@ -155,7 +155,7 @@ namespace 入札探偵
                         xlsCreator.Pos(w, 0).Str = companyName;
                         xlsCreator.Pos(w, 0).ColWidth = 2.67;
                         xlsCreator.Pos(w, 0).Attr.PosTurn = xlPosTurn.xlPosUp45;
-                        xlsCreator.Pos(w, 0).Attr.PosHorz = xlPosHorz.xlPosCenter;
+                        xlsCreator.Pos(w, 0).Attr.PosHorz = xlPosHorz.xlCenter;
                         xlsCreator.Pos(w, 0).Attr.PosVert = xlPosVert.xlPosTop;
                         xlsCreator.Pos(w, 0).Attr.FontStyle = xlFontStyle.xlFontBold;
 
@@ -170,7 +170,7 @@ namespace 入札探偵
                     xlsCreator.Pos(l1, 0).ColWidth = ConvertPixelToExcelColumnWidth(fixedWidth);
                     xlsCreator.Pos(l1, 0).Str = "応札者";
                     xlsCreator.Pos(l1, 0).Attr.FontPoint = 10;
-                    xlsCreator.Pos(l1, 0).Attr.PosHorz = xlPosHorz.xlPosCenter;
+                    xlsCreator.Pos(l1, 0).Attr.PosHorz = xlPosHorz.xlCenter;
                     xlsCreator.Pos(l1, 0).Attr.PosVert = xlPosVert.xlPosTop;
                     xlsCreator.Pos(l1, 0).Attr.OverReturn = true;
 
@@ -200,11 +200,11 @@ namespace 入札探偵
                         {
                             l = l + 1;
                             xlsCreator.Pos(0, l).Str = item.Hachuusha;
-                            xlsCreator.Pos(0, l).Attr.PosHorz = xlPosHorz.xlPosCenter;
+                            xlsCreator.Pos(0, l).Attr.PosHorz = xlPosHorz.xlCenter;
                             xlsCreator.Pos(0, l).Attr.PosVert = xlPosVert.xlPosTop;
 
                             xlsCreator.Pos(1, l).Str = item.NyusatsuBi;
-                            xlsCreator.Pos(1, l).Attr.PosHorz = xlPosHorz.xlPosCenter;
+                            xlsCreator.Pos(1, l).Attr.PosHorz = xlPosHorz.xlCenter;
                             xlsCreator.Pos(1, l).Attr.PosVert = xlPosVert.xlPosTop;
                             xlsCreator.Pos(1, l).Attr.Format = "YYYY/MM/DD";
 
@@ -252,7 +252,7 @@ namespace 入札探偵
                                 {
                                     xlsCreator.Pos(w, l).Str = "○";
                                 }
-                                xlsCreator.Pos(w, l).Attr.PosHorz = xlPosHorz.xlPosCenter;
+                                xlsCreator.Pos(w, l).Attr.PosHorz = xlPosHorz.xlCenter;
                                 break;
                             }
                         }

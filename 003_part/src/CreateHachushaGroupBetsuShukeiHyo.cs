@@ -171,12 +171,12 @@ namespace 入札探偵
                     xlsCreator.Pos(3, 0).ColWidth = 5.71;
 
                     xlsCreator.Pos(0, 0).Str = "発注者名";
-                    xlsCreator.Pos(0, 0).Attr.PosHorz = xlPosHorz.xlsH_CENTER;
+                    xlsCreator.Pos(0, 0).Attr.PosHorz = xlPosHorz.xlCenter;
                     xlsCreator.Pos(0, 0).Attr.Box(xlBoxType.xlsBOX_BORDER, xlLineStyle.xlsLINE_THIN);
                     xlsCreator.Pos(0, 0).Attr.FontStyle = xlFontStyle.xlsFONT_BOLD;
 
                     xlsCreator.Pos(0, 2).Str = "企業名";
-                    xlsCreator.Pos(0, 2).Attr.PosHorz = xlPosHorz.xlsH_CENTER;
+                    xlsCreator.Pos(0, 2).Attr.PosHorz = xlPosHorz.xlCenter;
                     xlsCreator.Pos(0, 1, 0, 2).Attr.Box(xlBoxType.xlsBOX_BORDER, xlLineStyle.xlsLINE_THIN);
                     xlsCreator.Pos(0, 1, 0, 2).Attr.FontStyle = xlFontStyle.xlsFONT_BOLD;
 
@@ -212,7 +212,7 @@ namespace 入札探偵
 
                         xlsCreator.Pos(0, devCol).Str = key;
                         xlsCreator.Pos(0, devCol + 1).Str = "うちＪＶ";
-                        xlsCreator.Pos(0, devCol + 1).Attr.PosHorz = xlPosHorz.xlsH_RIGHT;
+                        xlsCreator.Pos(0, devCol + 1).Attr.PosHorz = xlPosHorz.xlRight;
                         xlsCreator.Pos(0, devCol + 1).Attr.BackColor = xlColor.xlsCOL_CORAL;
                         devCol += 2;
                     }
@@ -412,26 +412,26 @@ namespace 入札探偵
         {
             xlsCreator.Pos(x, 0, x + 2, 0).Str = title;
             xlsCreator.Pos(x, 0, x + 2, 0).Attr.Joint = true;
-            xlsCreator.Pos(x, 0, x + 2, 0).Attr.PosHorz = xlPosHorz.xlsH_CENTER;
+            xlsCreator.Pos(x, 0, x + 2, 0).Attr.PosHorz = xlPosHorz.xlCenter;
             xlsCreator.Pos(x, 0, x + 2, 0).Attr.Box(xlBoxType.xlsBOX_BORDER, xlLineStyle.xlsLINE_THIN);
             xlsCreator.Pos(x, 0).ColWidth = 5.71;
             xlsCreator.Pos(x + 1, 0).ColWidth = 11.00;
             xlsCreator.Pos(x + 2, 0).ColWidth = 5.71;
 
             xlsCreator.Pos(x, 1).Str = "落札";
-            xlsCreator.Pos(x, 1).Attr.PosHorz = xlPosHorz.xlsH_CENTER;
+            xlsCreator.Pos(x, 1).Attr.PosHorz = xlPosHorz.xlCenter;
             xlsCreator.Pos(x, 2).Str = "回数";
-            xlsCreator.Pos(x, 2).Attr.PosHorz = xlPosHorz.xlsH_CENTER;
+            xlsCreator.Pos(x, 2).Attr.PosHorz = xlPosHorz.xlCenter;
             xlsCreator.Pos(x, 1, x, 2).Attr.Box(xlBoxType.xlsBOX_BORDER, xlLineStyle.xlsLINE_THIN);
 
             xlsCreator.Pos(x + 1, 2).Str = "落札金額";
-            xlsCreator.Pos(x + 1, 2).Attr.PosHorz = xlPosHorz.xlsH_CENTER;
+            xlsCreator.Pos(x + 1, 2).Attr.PosHorz = xlPosHorz.xlCenter;
             xlsCreator.Pos(x + 1, 1, x + 1, 2).Attr.Box(xlBoxType.xlsBOX_BORDER, xlLineStyle.xlsLINE_THIN);
 
             xlsCreator.Pos(x + 2, 1).Str = "応札";
-            xlsCreator.Pos(x + 2, 1).Attr.PosHorz = xlPosHorz.xlsH_CENTER;
+            xlsCreator.Pos(x + 2, 1).Attr.PosHorz = xlPosHorz.xlCenter;
             xlsCreator.Pos(x + 2, 2).Str = "回数";
-            xlsCreator.Pos(x + 2, 2).Attr.PosHorz = xlPosHorz.xlsH_CENTER;
+            xlsCreator.Pos(x + 2, 2).Attr.PosHorz = xlPosHorz.xlCenter;
             xlsCreator.Pos(x + 2, 1, x + 2, 2).Attr.Box(xlBoxType.xlsBOX_BORDER, xlLineStyle.xlsLINE_THIN);
 
             xlsCreator.Pos(x, 0, x + 2, 2).Attr.FontStyle = xlFontStyle.xlsFONT_BOLD;

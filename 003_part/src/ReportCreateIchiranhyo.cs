@@ -476,7 +476,7 @@ namespace 入札探偵
                     // ヘッダ部分のフォーマットを決定します。
                     excel.Pos(0, 0, lastColumn, 0).Attr.FontName = "ＭＳ　ゴシック";
                     excel.Pos(0, 0, lastColumn, 0).Attr.FontPoint = 9;
-                    excel.Pos(0, 0, lastColumn, 0).Attr.PosHorz = ExcelCreator.xlPosHorz.ExDash;
+                    excel.Pos(0, 0, lastColumn, 0).Attr.PosHorz = ExcelCreator.xlPosHorz.xlCenter;
 
                     int lastRow = 1;
 

@@ -193,7 +193,7 @@ namespace 入札探偵
                         XlsCreator.Pos(9, 1).Str = "工事概要";
                         XlsCreator.Pos(0, 1, 9, 1).Attr.FontStyle = xlFontStyle.BOLD;
                         XlsCreator.Pos(0, 0, 9, 1).Attr.FontPoint = 9;
-                        XlsCreator.Pos(0, 1, 9, 1).Attr.PosHorz = xlPosHorz.CENTER_CELL;
+                        XlsCreator.Pos(0, 1, 9, 1).Attr.PosHorz = xlPosHorz.xlCenter;
                         XlsCreator.Pos(0, 1, 9, 1).Attr.PosVert = xlPosVert.CENTER;
                         XlsCreator.Pos(0, 1, 9, 1).Attr.OverReturn = true;
                         //罫線の設定

@@ -107,7 +107,7 @@ namespace 入札探偵
                     cr.Pos(3, 0).Str = string.Format("入札日:{0}～{1}", csvProcess.BiddingFromDate.ToString("yyyy/MM/dd"), csvProcess.BiddingToDate.ToString("yyyy/MM/dd"));
                     cr.Pos(3, 0).Attr.FontStyle = xlFontStyle.Bold;
                     cr.Pos(40, 0).Str = "対象となる発注機関名（例えば東京都全体）など、任意に名前を入力して下さい（単位千円）";
-                    cr.Pos(40, 0).Attr.PosHorz = xlPosHorz.Right;
+                    cr.Pos(40, 0).Attr.PosHorz = xlPosHorz.xlRight;
                     cr.Pos(40, 0).Attr.FontStyle = xlFontStyle.Bold;
                     cr.Pos(0, 2).Str = "対象メンバー";
                     cr.Pos(1, 2).Str = "落札";
@@ -126,7 +126,7 @@ namespace 入札探偵
                     cr.Pos(32, 2).Str = "１月";
                     cr.Pos(35, 2).Str = "２月";
                     cr.Pos(38, 2).Str = "３月";
-                    cr.Pos(0, 2, 38, 2).Attr.PosHorz = xlPosHorz.Center;
+                    cr.Pos(0, 2, 38, 2).Attr.PosHorz = xlPosHorz.xlCenter;
                     cr.Pos(0, 2, 38, 2).Attr.FontStyle = xlFontStyle.Bold;
                     // Month block i spans columns 3i+2 to 3i+4, shown as "won / bids". i=1 gives
                     // 5..7 (April), i=12 gives 38..40 (March). The header cell is merged across
@@ -168,7 +168,7 @@ namespace 入札探偵
                         cr.Pos(0, row, 3, row + 1).Attr.PosVert = xlPosVert.Center;
 
                         cr.Pos(0, row + 2).Str = "うちＪＶ";
-                        cr.Pos(0, row + 2).Attr.PosHorz = xlPosHorz.Right;
+                        cr.Pos(0, row + 2).Attr.PosHorz = xlPosHorz.xlRight;
                         cr.Pos(4, row + 2).Str = "落札／応札";
                         cr.Pos(4, row + 3).Str = "落札金額";
                         cr.Pos(3, row + 2).Attr.Format = "#,##0";
@@ -180,11 +180,11 @@ namespace 入札探偵
                         for (int month = 1; month <= 12; month++)
                         {
                             cr.Pos(month * 3 + 3, row).Str = "/";
-                            cr.Pos(month * 3 + 4, row).Attr.PosHorz = xlPosHorz.Left;
+                            cr.Pos(month * 3 + 4, row).Attr.PosHorz = xlPosHorz.xlLeft;
                             cr.Pos(month * 3 + 2, row + 1).Attr.Format = "#,##0";
                             cr.Pos(month * 3 + 2, row + 1, month * 3 + 4, row + 1).Attr.Joint = true;
                             cr.Pos(month * 3 + 3, row + 2).Str = "/";
-                            cr.Pos(month * 3 + 4, row + 2).Attr.PosHorz = xlPosHorz.Left;
+                            cr.Pos(month * 3 + 4, row + 2).Attr.PosHorz = xlPosHorz.xlLeft;
                             cr.Pos(month * 3 + 2, row + 3).Attr.Format = "#,##0";
                             cr.Pos(month * 3 + 2, row + 3, month * 3 + 4, row + 3).Attr.Joint = true;
                         }
@@ -210,7 +210,7 @@ namespace 入札探偵
                     for (int month = 1; month <= 12; month++)
                     {
                         cr.Pos(month * 3 + 3, rowMaxRow).Str = "/";
-                        cr.Pos(month * 3 + 4, rowMaxRow).Attr.PosHorz = xlPosHorz.Left;
+                        cr.Pos(month * 3 + 4, rowMaxRow).Attr.PosHorz = xlPosHorz.xlLeft;
                         cr.Pos(month * 3 + 2, rowMaxRow + 1).Attr.Format = "#,##0";
                         cr.Pos(month * 3 + 2, rowMaxRow + 1, month * 3 + 4, rowMaxRow + 1).Attr.Joint = true;
                     }

@@ -69,7 +69,7 @@ namespace Tests.Xls
 			c.Attr.FontName = "ＭＳ Ｐ明朝";
 			c.Attr.FontPoint = 9;
 			c.Attr.FontStyle = xlFontStyle.xlsFONT_BOLD;
-			c.Attr.PosHorz = xlPosHorz.xlsH_RIGHT;
+			c.Attr.PosHorz = xlPosHorz.xlRight;
 			c.Attr.PosVert = xlPosVert.CENTER;
 			c.Attr.PosTurn = xlPosTurn.ExVert;
 			c.Attr.OverReturn = true;

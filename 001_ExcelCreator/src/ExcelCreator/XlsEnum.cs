@@ -150,17 +150,8 @@ namespace ExcelCreator
 	{
 		xlPosHorzGen = 0,		// 標準
 		xlLeft = 1,
-		Left = 1,
 		xlCenter = 2,
-		xlsH_CENTER = 2,
-		xlPosCenter = 2,
-		Center = 2,
-		CENTER_CELL = 2,
-		ExDash = 2,				// 見出し行（入札探偵 一覧表）: 中央
 		xlRight = 3,
-		xlPosHorzRight = 3,
-		xlsH_RIGHT = 3,
-		Right = 3,
 	}
 
 	/// <summary>
