@@ -194,7 +194,7 @@ namespace 入札探偵
                         XlsCreator.Pos(0, 1, 9, 1).Attr.FontStyle = xlFontStyle.BOLD;
                         XlsCreator.Pos(0, 0, 9, 1).Attr.FontPoint = 9;
                         XlsCreator.Pos(0, 1, 9, 1).Attr.PosHorz = xlPosHorz.xlCenter;
-                        XlsCreator.Pos(0, 1, 9, 1).Attr.PosVert = xlPosVert.CENTER;
+                        XlsCreator.Pos(0, 1, 9, 1).Attr.PosVert = xlPosVert.Center;
                         XlsCreator.Pos(0, 1, 9, 1).Attr.OverReturn = true;
                         //罫線の設定
                         XlsCreator.Pos(0, 1, 0, 1).Attr.Box(xlBoxType.BOX, xlLineStyle.THIN);
@@ -238,7 +238,7 @@ namespace 入札探偵
 
                         XlsCreator.Pos(9, rows).Str = dr.KoujiGaiyou;
                         XlsCreator.Pos(0, rows, 9, rows).Attr.OverReturn = true;
-                        XlsCreator.Pos(0, rows, 9, rows).Attr.PosVert = xlPosVert.CENTER;
+                        XlsCreator.Pos(0, rows, 9, rows).Attr.PosVert = xlPosVert.Center;
                         // Each data row gets thin verticals and a hair bottom line. The last row's
                         // bottom line is later thickened to thin.
                         XlsCreator.Pos(0, rows, 9, rows).Attr.Box(xlBoxType.BOTTOM, xlLineStyle.HAIR);

@@ -70,7 +70,7 @@ namespace Tests.Xls
 			c.Attr.FontPoint = 9;
 			c.Attr.FontStyle = xlFontStyle.xlsFONT_BOLD;
 			c.Attr.PosHorz = xlPosHorz.xlRight;
-			c.Attr.PosVert = xlPosVert.CENTER;
+			c.Attr.PosVert = xlPosVert.Center;
 			c.Attr.PosTurn = xlPosTurn.ExVert;
 			c.Attr.OverReturn = true;
 			c.Attr.Fit = true;

@@ -160,9 +160,7 @@ namespace ExcelCreator
 	public enum xlPosVert
 	{
 		xlPosTop = 0,
-		ExTop = 0,
 		Center = 1,
-		CENTER = 1,
 	}
 
 	/// <summary>
