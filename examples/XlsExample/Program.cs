@@ -50,7 +50,7 @@ namespace XlsExample
 				xls.Pos(3, 2).Attr.Format = "#,##0.0";
 				xls.Pos(3, 2).ColWidth = 14;
 				xls.Pos(3, 2).Attr.PosHorz = xlPosHorz.xlRight;
-				xls.Pos(0, 1, 3, 2).Attr.Box(xlBoxType.Th1, xlLineStyle.Thin);	// 格子
+				xls.Pos(0, 1, 3, 2).Attr.Box(xlBoxType.Grid, xlLineStyle.Thin);	// 格子
 				xls.Pos(0, 1, 3, 2).Attr.Box(xlBoxType.Box, xlLineStyle.xlLineMedium);	// 外枠
 
 				xls.Size(xlOrientation.Landscape, PaperKind.A4);

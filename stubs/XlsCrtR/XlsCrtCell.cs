@@ -500,7 +500,7 @@ namespace XlsCrtR
 						case xlBoxType.Bottom: bB = bLastR; break;
 						case xlBoxType.HORIZONTAL: bT = !bFirstR; bB = !bLastR; break;
 						case xlBoxType.VERTICAL: bL = !bFirstC; bR = !bLastC; break;
-						case xlBoxType.Th1: bL = bR = bT = bB = true; break;
+						case xlBoxType.Grid: bL = bR = bT = bB = true; break;
 					}
 					if (!(bL || bR || bT || bB)) continue;
 					IRow row = sheet.GetRow(r) ?? sheet.CreateRow(r);

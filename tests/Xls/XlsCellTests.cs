@@ -110,9 +110,9 @@ namespace Tests.Xls
 		[InlineData(xlBoxType.Right, "", "", "R")]
 		[InlineData(xlBoxType.Top, "", "T", "")]
 		[InlineData(xlBoxType.Bottom, "", "", "B")]
-		[InlineData(xlBoxType.xlBoxHorz, "TB", "B", "T")]
+		[InlineData(xlBoxType.HORIZONTAL, "TB", "B", "T")]
 		[InlineData(xlBoxType.VERTICAL, "LR", "R", "L")]
-		[InlineData(xlBoxType.Th1, "LRTB", "LRTB", "LRTB")]
+		[InlineData(xlBoxType.Grid, "LRTB", "LRTB", "LRTB")]
 		public void Box_DrawsTheSidesOfItsType(xlBoxType type, string center, string topLeft, string bottomRight)
 		{
 			Xls.CreateBook(1, xlVersion.ver97);
@@ -146,7 +146,7 @@ namespace Tests.Xls
 		{
 			Xls.CreateBook(1, xlVersion.ver97);
 			Xls.Pos(0, 0).Attr.Box(xlBoxType.Box, xlLineStyle.Double);
-			Xls.Pos(0, 0).Attr.Box(xlBoxType.BOX, line);
+			Xls.Pos(0, 0).Attr.Box(xlBoxType.Box, line);
 			Assert.Equal(expected, CloseToNpoi().GetSheetAt(0).GetRow(0).GetCell(0).CellStyle.BorderTop);
 		}
 	}

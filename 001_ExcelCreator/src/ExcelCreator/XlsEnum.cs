@@ -178,23 +178,13 @@ namespace ExcelCreator
 	public enum xlBoxType
 	{
 		Box = 0,					// 外枠
-		BOX = 0,
-		xlBoxOutline = 0,
-		xlsBOX_BORDER = 0,
 		Left = 1,					// 左辺
-		xlBoxLeft = 1,
 		Right = 2,					// 右辺
-		xlBoxRight = 2,
 		Top = 3,					// 上辺
 		Bottom = 4,					// 下辺
-		BOTTOM = 4,
 		HORIZONTAL = 5,				// 内側の横線
-		xlBoxHorz = 5,
-		xlsBOX_HORZ_BORDER = 5,
 		VERTICAL = 6,				// 内側の縦線
-		xlsBOX_VERT_BORDER = 6,
-		Th1 = 7,					// 格子（外枠と内側すべて）
-		xlsBOX_ROUND_BORDER = 7,
+		Grid = 7,					// 格子（外枠と内側すべて）
 	}
 
 	/// <summary>
