@@ -263,16 +263,16 @@ namespace 入札探偵
                     // Columns 0 to 5 and columns 7 through l1 are bordered separately, which
                     // leaves the narrow column 6 as an unbordered gap. The outline is drawn after
                     // the inner lines.
-                    xlsCreator.Pos(0, 0, 5, l2).Attr.Box(xlBoxType.Left, xlLineStyle.xlBoxSolid);
-                    xlsCreator.Pos(0, 0, 5, l2).Attr.Box(xlBoxType.Right, xlLineStyle.xlBoxSolid);
-                    xlsCreator.Pos(0, 0, 5, l2).Attr.Box(xlBoxType.HORIZONTAL, xlLineStyle.xlBoxSolid);
+                    xlsCreator.Pos(0, 0, 5, l2).Attr.Box(xlBoxType.Left, xlLineStyle.Thin);
+                    xlsCreator.Pos(0, 0, 5, l2).Attr.Box(xlBoxType.Right, xlLineStyle.Thin);
+                    xlsCreator.Pos(0, 0, 5, l2).Attr.Box(xlBoxType.HORIZONTAL, xlLineStyle.Thin);
 
-                    xlsCreator.Pos(7, 0, l1, l2).Attr.Box(xlBoxType.Left, xlLineStyle.xlBoxSolid);
-                    xlsCreator.Pos(7, 0, l1, l2).Attr.Box(xlBoxType.Right, xlLineStyle.xlBoxSolid);
-                    xlsCreator.Pos(7, 0, l1, l2).Attr.Box(xlBoxType.HORIZONTAL, xlLineStyle.xlBoxSolid);
+                    xlsCreator.Pos(7, 0, l1, l2).Attr.Box(xlBoxType.Left, xlLineStyle.Thin);
+                    xlsCreator.Pos(7, 0, l1, l2).Attr.Box(xlBoxType.Right, xlLineStyle.Thin);
+                    xlsCreator.Pos(7, 0, l1, l2).Attr.Box(xlBoxType.HORIZONTAL, xlLineStyle.Thin);
 
-                    xlsCreator.Pos(0, 0, 5, l2).Attr.Box(xlBoxType.Box, xlLineStyle.xlBoxSolid);
-                    xlsCreator.Pos(7, 0, l1, l2).Attr.Box(xlBoxType.Box, xlLineStyle.xlBoxSolid);
+                    xlsCreator.Pos(0, 0, 5, l2).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
+                    xlsCreator.Pos(7, 0, l1, l2).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
 
                     // ヘッダ、フッタ
                     xlsCreator.Header("入札探偵 工事案件別受注・応札一覧", string.Format("入札日:{0}～{1}",

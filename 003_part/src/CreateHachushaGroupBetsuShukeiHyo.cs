@@ -172,12 +172,12 @@ namespace 入札探偵
 
                     xlsCreator.Pos(0, 0).Str = "発注者名";
                     xlsCreator.Pos(0, 0).Attr.PosHorz = xlPosHorz.xlCenter;
-                    xlsCreator.Pos(0, 0).Attr.Box(xlBoxType.Box, xlLineStyle.xlsLINE_THIN);
+                    xlsCreator.Pos(0, 0).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
                     xlsCreator.Pos(0, 0).Attr.FontStyle = xlFontStyle.xlsFONT_BOLD;
 
                     xlsCreator.Pos(0, 2).Str = "企業名";
                     xlsCreator.Pos(0, 2).Attr.PosHorz = xlPosHorz.xlCenter;
-                    xlsCreator.Pos(0, 1, 0, 2).Attr.Box(xlBoxType.Box, xlLineStyle.xlsLINE_THIN);
+                    xlsCreator.Pos(0, 1, 0, 2).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
                     xlsCreator.Pos(0, 1, 0, 2).Attr.FontStyle = xlFontStyle.xlsFONT_BOLD;
 
                     startRow = 1;
@@ -356,22 +356,22 @@ namespace 入札探偵
                     // 枠線一括
                     xlsCreator.Pos(0, 3, flgTOTAL, endCol).Attr.Box(
                         xlBoxType.Grid,
-                        xlLineStyle.xlsLINE_HAIR);
+                        xlLineStyle.HAIR);
                     xlsCreator.Pos(0, 3, flgTOTAL, endCol).Attr.Box(
                         xlBoxType.HORIZONTAL,
-                        xlLineStyle.xlsLINE_THIN);
+                        xlLineStyle.Thin);
                     xlsCreator.Pos(0, 3, flgTOTAL, endCol).Attr.Box(
                         xlBoxType.VERTICAL,
-                        xlLineStyle.xlsLINE_THIN);
+                        xlLineStyle.Thin);
                     // The double box around the grand-total columns 1-3 comes after the thin
                     // frames that share its edges.
                     xlsCreator.Pos(0, 0, flgTOTAL, endCol).Attr.Box(
                         xlBoxType.Box,
-                        xlLineStyle.xlsLINE_THIN);
+                        xlLineStyle.Thin);
                     // 延伸線
                     xlsCreator.Pos(1, 0, 3, endCol).Attr.Box(
                         xlBoxType.Box,
-                        xlLineStyle.xlsLINE_DOUBLE);
+                        xlLineStyle.Double);
 
                     // 見出し行
                     xlsCreator.Pos(0, 3, 0, endCol).Attr.FontStyle = xlFontStyle.xlsFONT_BOLD;
@@ -413,7 +413,7 @@ namespace 入札探偵
             xlsCreator.Pos(x, 0, x + 2, 0).Str = title;
             xlsCreator.Pos(x, 0, x + 2, 0).Attr.Joint = true;
             xlsCreator.Pos(x, 0, x + 2, 0).Attr.PosHorz = xlPosHorz.xlCenter;
-            xlsCreator.Pos(x, 0, x + 2, 0).Attr.Box(xlBoxType.Box, xlLineStyle.xlsLINE_THIN);
+            xlsCreator.Pos(x, 0, x + 2, 0).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
             xlsCreator.Pos(x, 0).ColWidth = 5.71;
             xlsCreator.Pos(x + 1, 0).ColWidth = 11.00;
             xlsCreator.Pos(x + 2, 0).ColWidth = 5.71;
@@ -422,17 +422,17 @@ namespace 入札探偵
             xlsCreator.Pos(x, 1).Attr.PosHorz = xlPosHorz.xlCenter;
             xlsCreator.Pos(x, 2).Str = "回数";
             xlsCreator.Pos(x, 2).Attr.PosHorz = xlPosHorz.xlCenter;
-            xlsCreator.Pos(x, 1, x, 2).Attr.Box(xlBoxType.Box, xlLineStyle.xlsLINE_THIN);
+            xlsCreator.Pos(x, 1, x, 2).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
 
             xlsCreator.Pos(x + 1, 2).Str = "落札金額";
             xlsCreator.Pos(x + 1, 2).Attr.PosHorz = xlPosHorz.xlCenter;
-            xlsCreator.Pos(x + 1, 1, x + 1, 2).Attr.Box(xlBoxType.Box, xlLineStyle.xlsLINE_THIN);
+            xlsCreator.Pos(x + 1, 1, x + 1, 2).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
 
             xlsCreator.Pos(x + 2, 1).Str = "応札";
             xlsCreator.Pos(x + 2, 1).Attr.PosHorz = xlPosHorz.xlCenter;
             xlsCreator.Pos(x + 2, 2).Str = "回数";
             xlsCreator.Pos(x + 2, 2).Attr.PosHorz = xlPosHorz.xlCenter;
-            xlsCreator.Pos(x + 2, 1, x + 2, 2).Attr.Box(xlBoxType.Box, xlLineStyle.xlsLINE_THIN);
+            xlsCreator.Pos(x + 2, 1, x + 2, 2).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
 
             xlsCreator.Pos(x, 0, x + 2, 2).Attr.FontStyle = xlFontStyle.xlsFONT_BOLD;
         }

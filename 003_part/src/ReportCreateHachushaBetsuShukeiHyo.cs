@@ -281,12 +281,12 @@ namespace 入札探偵 {
 						excelbook.Pos(0, index + 1, osatsuLastCol, index + 1).Attr.BackColor = xlColor.RGB_XP_Light_Blue;
 
 					}
-					excelbook.Pos(0, 3, osatsuLastCol, maxOsatsuCol).Attr.Box(xlBoxType.Bottom, xlLineStyle.xlLineMedium | xlLineStyle.xlDouble);
+					excelbook.Pos(0, 3, osatsuLastCol, maxOsatsuCol).Attr.Box(xlBoxType.Bottom, xlLineStyle.xlLineMedium | xlLineStyle.Double);
 					excelbook.Pos(0, 3, osatsuLastCol, maxOsatsuCol).Attr.Box(xlBoxType.Right, xlLineStyle.xlLineMedium);
 					excelbook.Pos(0, 3, osatsuLastCol, maxOsatsuCol).Attr.Box(xlBoxType.Left, xlLineStyle.xlLineMedium);
 					excelbook.Pos(0, 0, osatsuLastCol, maxOsatsuCol).Attr.Box(xlBoxType.Box, xlLineStyle.xlLineMedium);
 					// Double border around the overall totals rows 1-3.
-					excelbook.Pos(1, 0, 3, maxOsatsuCol).Attr.Box(xlBoxType.Box, xlLineStyle.xlDouble);
+					excelbook.Pos(1, 0, 3, maxOsatsuCol).Attr.Box(xlBoxType.Box, xlLineStyle.Double);
 
 					//Excel閉じる
 					excelbook.CloseBook(true);

@@ -568,7 +568,7 @@ namespace 入札探偵
                     // Body font covers rows 1 to the last row. The box also includes header row 0.
                     excel.Pos(0, 1, lastColumn, lastRowNumber).Attr.FontName = "ＭＳ Ｐ明朝";
                     excel.Pos(0, 1, lastColumn, lastRowNumber).Attr.FontPoint = 9;
-                    excel.Pos(0, 0, lastColumn, lastRowNumber).Attr.Box(ExcelCreator.xlBoxType.Grid, ExcelCreator.xlLineStyle.ThinSolid);
+                    excel.Pos(0, 0, lastColumn, lastRowNumber).Attr.Box(ExcelCreator.xlBoxType.Grid, ExcelCreator.xlLineStyle.Thin);
 
                     excel.CloseBook(true);
 

@@ -158,7 +158,7 @@ namespace 入札探偵
                         //各ファイル終端線を描く
                         if (Old >= 0 && rows > 2)
                         {
-                            XlsCreator.Pos(0, rows - 1, 9, rows - 1).Attr.Box(xlBoxType.Bottom, xlLineStyle.THIN);
+                            XlsCreator.Pos(0, rows - 1, 9, rows - 1).Attr.Box(xlBoxType.Bottom, xlLineStyle.Thin);
                         }
 
                         XlsCreator.SheetNo = sheetNo;
@@ -197,16 +197,16 @@ namespace 入札探偵
                         XlsCreator.Pos(0, 1, 9, 1).Attr.PosVert = xlPosVert.Center;
                         XlsCreator.Pos(0, 1, 9, 1).Attr.OverReturn = true;
                         //罫線の設定
-                        XlsCreator.Pos(0, 1, 0, 1).Attr.Box(xlBoxType.Box, xlLineStyle.THIN);
-                        XlsCreator.Pos(1, 1, 1, 1).Attr.Box(xlBoxType.Box, xlLineStyle.THIN);
-                        XlsCreator.Pos(2, 1, 2, 1).Attr.Box(xlBoxType.Box, xlLineStyle.THIN);
-                        XlsCreator.Pos(3, 1, 3, 1).Attr.Box(xlBoxType.Box, xlLineStyle.THIN);
-                        XlsCreator.Pos(4, 1, 4, 1).Attr.Box(xlBoxType.Box, xlLineStyle.THIN);
-                        XlsCreator.Pos(5, 1, 5, 1).Attr.Box(xlBoxType.Box, xlLineStyle.THIN);
-                        XlsCreator.Pos(6, 1, 6, 1).Attr.Box(xlBoxType.Box, xlLineStyle.THIN);
-                        XlsCreator.Pos(7, 1, 7, 1).Attr.Box(xlBoxType.Box, xlLineStyle.THIN);
-                        XlsCreator.Pos(8, 1, 8, 1).Attr.Box(xlBoxType.Box, xlLineStyle.THIN);
-                        XlsCreator.Pos(9, 1, 9, 1).Attr.Box(xlBoxType.Box, xlLineStyle.THIN);
+                        XlsCreator.Pos(0, 1, 0, 1).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
+                        XlsCreator.Pos(1, 1, 1, 1).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
+                        XlsCreator.Pos(2, 1, 2, 1).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
+                        XlsCreator.Pos(3, 1, 3, 1).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
+                        XlsCreator.Pos(4, 1, 4, 1).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
+                        XlsCreator.Pos(5, 1, 5, 1).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
+                        XlsCreator.Pos(6, 1, 6, 1).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
+                        XlsCreator.Pos(7, 1, 7, 1).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
+                        XlsCreator.Pos(8, 1, 8, 1).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
+                        XlsCreator.Pos(9, 1, 9, 1).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
                         // The header says amounts are in thousands of yen. Amounts are written as
                         // stored, with no scaling.
                         XlsCreator.Header("入札探偵 企業別受注一覧集計表", string.Format("入札日:{0}～{1}", bfDate, ltDate), "単位千円");
@@ -242,8 +242,8 @@ namespace 入札探偵
                         // Each data row gets thin verticals and a hair bottom line. The last row's
                         // bottom line is later thickened to thin.
                         XlsCreator.Pos(0, rows, 9, rows).Attr.Box(xlBoxType.Bottom, xlLineStyle.HAIR);
-                        XlsCreator.Pos(0, rows, 9, rows).Attr.Box(xlBoxType.HORIZONTAL, xlLineStyle.THIN);
-                        XlsCreator.Pos(0, rows, 9, rows).Attr.Box(xlBoxType.VERTICAL, xlLineStyle.THIN);
+                        XlsCreator.Pos(0, rows, 9, rows).Attr.Box(xlBoxType.HORIZONTAL, xlLineStyle.Thin);
+                        XlsCreator.Pos(0, rows, 9, rows).Attr.Box(xlBoxType.VERTICAL, xlLineStyle.Thin);
 
                         rows++;
 
@@ -266,7 +266,7 @@ namespace 入札探偵
                 //各ファイル終端線を描く
                 if (Old >= 0 && rows > 2)
                 {
-                    XlsCreator.Pos(0, rows - 1, 9, rows - 1).Attr.Box(xlBoxType.Bottom, xlLineStyle.THIN);
+                    XlsCreator.Pos(0, rows - 1, 9, rows - 1).Attr.Box(xlBoxType.Bottom, xlLineStyle.Thin);
                 }
 
                 sheet1 = XlsCreator.SheetNo2("Original");

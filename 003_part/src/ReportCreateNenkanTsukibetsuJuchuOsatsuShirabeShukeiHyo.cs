@@ -292,7 +292,7 @@ namespace 入札探偵
                     cr.Pos(0, 2, rowMaxCol, rowMaxRow + 1).Attr.Box(xlBoxType.Left, xlLineStyle.Thin);
                     cr.Pos(0, 2, rowMaxCol, rowMaxRow + 1).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
 
-                    cr.Pos(1, 2, 3, rowMaxRow + 1).Attr.Box(xlBoxType.Box, xlLineStyle.xlLineStyle06);
+                    cr.Pos(1, 2, 3, rowMaxRow + 1).Attr.Box(xlBoxType.Box, xlLineStyle.Double);
                     cr.Pos(1, 2, 3, rowMaxRow + 1).Attr.Fit = true;
 
                     // Removes the inner borders of each month block so its three cells read as one

@@ -116,7 +116,7 @@ namespace Tests.Xls
 		public void Box_DrawsTheSidesOfItsType(xlBoxType type, string center, string topLeft, string bottomRight)
 		{
 			Xls.CreateBook(1, xlVersion.ver97);
-			Xls.Pos(1, 1, 3, 3).Attr.Box(type, xlLineStyle.xlLineStyle06);
+			Xls.Pos(1, 1, 3, 3).Attr.Box(type, xlLineStyle.Double);
 			ISheet sh = CloseToNpoi().GetSheetAt(0);
 			Assert.Equal(center, Sides(sh, 2, 2));
 			Assert.Equal(topLeft, Sides(sh, 1, 1));
@@ -138,9 +138,9 @@ namespace Tests.Xls
 		}
 
 		[Theory]
-		[InlineData(xlLineStyle.xlsLINE_THIN, BorderStyle.Thin)]
+		[InlineData(xlLineStyle.Thin, BorderStyle.Thin)]
 		[InlineData(xlLineStyle.xlLineMedium, BorderStyle.Medium)]
-		[InlineData(xlLineStyle.xlsLINE_HAIR, BorderStyle.Hair)]
+		[InlineData(xlLineStyle.HAIR, BorderStyle.Hair)]
 		[InlineData(xlLineStyle.None, BorderStyle.None)]
 		public void Box_LineStylesFollowTheXlsNumbering(xlLineStyle line, BorderStyle expected)
 		{

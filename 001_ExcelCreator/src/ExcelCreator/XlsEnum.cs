@@ -194,17 +194,9 @@ namespace ExcelCreator
 	{
 		None = 0,
 		Thin = 1,
-		THIN = 1,
-		ThinSolid = 1,
-		xlBoxSolid = 1,
-		xlsLINE_THIN = 1,
 		xlLineMedium = 2,
 		Double = 6,
-		xlDouble = 6,
-		xlsLINE_DOUBLE = 6,
-		xlLineStyle06 = 6,
 		HAIR = 7,
-		xlsLINE_HAIR = 7,
 	}
 
 	/// <summary>
