@@ -157,7 +157,7 @@ namespace 入札探偵
                         xlsCreator.Pos(w, 0).Attr.PosTurn = xlPosTurn.xlPosUp45;
                         xlsCreator.Pos(w, 0).Attr.PosHorz = xlPosHorz.xlCenter;
                         xlsCreator.Pos(w, 0).Attr.PosVert = xlPosVert.xlPosTop;
-                        xlsCreator.Pos(w, 0).Attr.FontStyle = xlFontStyle.xlFontBold;
+                        xlsCreator.Pos(w, 0).Attr.FontStyle = xlFontStyle.Bold;
 
                         w = w + 1;
                     }

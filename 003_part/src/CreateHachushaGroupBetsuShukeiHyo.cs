@@ -173,12 +173,12 @@ namespace 入札探偵
                     xlsCreator.Pos(0, 0).Str = "発注者名";
                     xlsCreator.Pos(0, 0).Attr.PosHorz = xlPosHorz.xlCenter;
                     xlsCreator.Pos(0, 0).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
-                    xlsCreator.Pos(0, 0).Attr.FontStyle = xlFontStyle.xlsFONT_BOLD;
+                    xlsCreator.Pos(0, 0).Attr.FontStyle = xlFontStyle.Bold;
 
                     xlsCreator.Pos(0, 2).Str = "企業名";
                     xlsCreator.Pos(0, 2).Attr.PosHorz = xlPosHorz.xlCenter;
                     xlsCreator.Pos(0, 1, 0, 2).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
-                    xlsCreator.Pos(0, 1, 0, 2).Attr.FontStyle = xlFontStyle.xlsFONT_BOLD;
+                    xlsCreator.Pos(0, 1, 0, 2).Attr.FontStyle = xlFontStyle.Bold;
 
                     startRow = 1;
                     MakeOrdererGroupTitle(xlsCreator, startRow, "合計");
@@ -374,7 +374,7 @@ namespace 入札探偵
                         xlLineStyle.Double);
 
                     // 見出し行
-                    xlsCreator.Pos(0, 3, 0, endCol).Attr.FontStyle = xlFontStyle.xlsFONT_BOLD;
+                    xlsCreator.Pos(0, 3, 0, endCol).Attr.FontStyle = xlFontStyle.Bold;
 
                     // The range comes from the shared CsvProcess. If no date parsed during
                     // loading, it shows MaxValue to MinValue.
@@ -434,7 +434,7 @@ namespace 入札探偵
             xlsCreator.Pos(x + 2, 2).Attr.PosHorz = xlPosHorz.xlCenter;
             xlsCreator.Pos(x + 2, 1, x + 2, 2).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
 
-            xlsCreator.Pos(x, 0, x + 2, 2).Attr.FontStyle = xlFontStyle.xlsFONT_BOLD;
+            xlsCreator.Pos(x, 0, x + 2, 2).Attr.FontStyle = xlFontStyle.Bold;
         }
     }
 }

@@ -141,7 +141,7 @@ namespace 入札探偵 {
 					excelbook.Pos(3, 2).Attr.PosHorz = xlPosHorz.xlCenter;
 					excelbook.Pos( 3, 1, 3, 2).Attr.Box(xlBoxType.Box, xlLineStyle.xlLineMedium);
 					//太文字
-					excelbook.Pos(0, 0, 3, 2).Attr.FontStyle = xlFontStyle.xlFontBold;
+					excelbook.Pos(0, 0, 3, 2).Attr.FontStyle = xlFontStyle.Bold;
 					//グループ企業列見出し作成
 
 					index = 3;
@@ -151,11 +151,11 @@ namespace 入札探偵 {
 						string name = group.CompanyNames[i];
 						excelbook.Pos(0, index).Str = name;
 						excelbook.Pos(0, index).Attr.Fit = true;
-						excelbook.Pos(0, index).Attr.FontStyle = xlFontStyle.xlFontBold;
+						excelbook.Pos(0, index).Attr.FontStyle = xlFontStyle.Bold;
 						excelbook.Pos(0, index + 1).Str = "うちＪＶ";
 						excelbook.Pos(0, index + 1).Attr.PosHorz = xlPosHorz.xlRight;
 						excelbook.Pos(0, index + 1).Attr.BackColor = xlColor.RGB_XP_Light_Blue;
-						excelbook.Pos(0, index + 1).Attr.FontStyle = xlFontStyle.xlFontBold;
+						excelbook.Pos(0, index + 1).Attr.FontStyle = xlFontStyle.Bold;
 						index += 2;
 					}
 
@@ -165,7 +165,7 @@ namespace 入札探偵 {
 					excelbook.Pos( 1, 3, 1, maxOsatsuCol ).Attr.Format = "G/標準";
 					excelbook.Pos( 2, 3, 2, maxOsatsuCol ).Attr.Format = "#,##0";
 					excelbook.Pos( 3, 3, 3, maxOsatsuCol ).Attr.Format = "G/標準";
-					excelbook.Pos(0, 3, 0, maxOsatsuCol).Attr.FontStyle = xlFontStyle.xlFontBold;
+					excelbook.Pos(0, 3, 0, maxOsatsuCol).Attr.FontStyle = xlFontStyle.Bold;
 
 					// 行見出し作成
 					string beforeHachuushaCode = "";

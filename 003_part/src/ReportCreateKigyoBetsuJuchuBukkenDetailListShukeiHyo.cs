@@ -191,7 +191,7 @@ namespace 入札探偵
                         XlsCreator.Pos(7, 1).Str = "落札率";
                         XlsCreator.Pos(8, 1).Str = "予定価格";
                         XlsCreator.Pos(9, 1).Str = "工事概要";
-                        XlsCreator.Pos(0, 1, 9, 1).Attr.FontStyle = xlFontStyle.BOLD;
+                        XlsCreator.Pos(0, 1, 9, 1).Attr.FontStyle = xlFontStyle.Bold;
                         XlsCreator.Pos(0, 0, 9, 1).Attr.FontPoint = 9;
                         XlsCreator.Pos(0, 1, 9, 1).Attr.PosHorz = xlPosHorz.xlCenter;
                         XlsCreator.Pos(0, 1, 9, 1).Attr.PosVert = xlPosVert.Center;

@@ -68,7 +68,7 @@ namespace Tests.Xls
 			c.Attr.Format = "#,##0";
 			c.Attr.FontName = "ＭＳ Ｐ明朝";
 			c.Attr.FontPoint = 9;
-			c.Attr.FontStyle = xlFontStyle.xlsFONT_BOLD;
+			c.Attr.FontStyle = xlFontStyle.Bold;
 			c.Attr.PosHorz = xlPosHorz.xlRight;
 			c.Attr.PosVert = xlPosVert.Center;
 			c.Attr.PosTurn = xlPosTurn.ExVert;

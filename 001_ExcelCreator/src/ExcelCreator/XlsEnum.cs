@@ -205,10 +205,7 @@ namespace ExcelCreator
 	[Flags]
 	public enum xlFontStyle
 	{
-		xlFontBold = 1,
 		Bold = 1,
-		BOLD = 1,
-		xlsFONT_BOLD = 1,
 	}
 
 	/// <summary>
