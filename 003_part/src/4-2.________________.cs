@@ -120,7 +120,7 @@ namespace 入札探偵
                     string outputFilename = Common.GetOutputFile("工事案件別受注・応札一覧", "");
                     xlsCreator.OpenBook(outputFilename, "");
                     xlsCreator.SheetNo = 1;
-                    xlsCreator.Size(xlOrientation.xlPortrait, PaperKind.A4);
+                    xlsCreator.Size(xlOrientation.Portrait, PaperKind.A4);
                     xlsCreator.DefFontPoint = 9;
 
                     int w = 0;

@@ -155,7 +155,7 @@ namespace 入札探偵
 
                     xlsCreator.SheetNo = 1;
 
-                    xlsCreator.Size(xlOrientation.xlPortrait, PaperKind.A4);
+                    xlsCreator.Size(xlOrientation.Portrait, PaperKind.A4);
                     xlsCreator.DefFontPoint = 10;
 
                     Int32 startRow = 0;

@@ -86,7 +86,7 @@ namespace 入札探偵 {
 					excelbook.OpenBook(outputFile, "");
 
 					excelbook.SheetNo = 1;						//出力シート番号
-					excelbook.Size(xlOrientation.xlPortrait, PaperKind.A4);	//印刷方向 用紙サイズ
+					excelbook.Size(xlOrientation.Portrait, PaperKind.A4);	//印刷方向 用紙サイズ
 					excelbook.DefFontPoint = 10.0;				//フォントポイント
 					excelbook.Header(
 						"入札探偵 発注者別集計表", 

@@ -131,7 +131,7 @@ namespace 入札探偵
                 XlsCreator.CopySheet(sheet1, sheet1, "New");
 
                 XlsCreator.SheetNo = 0;
-                XlsCreator.Size(xlOrientation.xlPortrait, PaperKind.A4);
+                XlsCreator.Size(xlOrientation.Portrait, PaperKind.A4);
 
                 XlsCreator.DefFontPoint = 9;
 

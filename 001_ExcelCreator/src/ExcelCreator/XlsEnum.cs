@@ -91,7 +91,6 @@ namespace ExcelCreator
 	/// </summary>
 	public enum xlOrientation
 	{
-		xlPortrait = 1,
 		Portrait = 1,
 		Landscape = 2,
 	}
