@@ -74,7 +74,7 @@ namespace Tests.Xls
 			c.Attr.PosTurn = xlPosTurn.ExVert;
 			c.Attr.OverReturn = true;
 			c.Attr.Fit = true;
-			c.Attr.BackColor = ExcelColor.xlColor44;
+			c.Attr.BackColor = xlColor.xlColor44;
 			c.Attr.Joint = true;
 			Xls.Pos(0, 1).Attr.Format = "G/標準";
 

@@ -216,17 +216,7 @@ namespace ExcelCreator
 		xlsCOL_CORAL = 29,			// コーラル
 		RGB_XP_Sage = 42,			// 薄い緑
 		xlColor44 = 44,				// ペールブルー
-		RGB_XP_Light_Blue = 44,
 		xlsCOL_LIGHTBLUE = 48,		// ライトブルー
-	}
-
-	/// <summary>
-	/// パレット番号による色（xlColor と同じパレット）
-	/// </summary>
-	public static class ExcelColor
-	{
-		public const xlColor xlColor22 = xlColor.xlColor22;
-		public const xlColor xlColor44 = xlColor.xlColor44;
 	}
 
 	/// <summary>
