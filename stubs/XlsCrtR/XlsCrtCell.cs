@@ -482,7 +482,7 @@ namespace XlsCrtR
 				m_nErrorNo = xlErrorNo.errParam;
 				return;
 			}
-			BorderStyle bs = (BorderStyle)(int)line;
+			BorderStyle bs = (BorderStyle)line;
 			ISheet sheet = m_Book.Sheet;
 			for (int r = m_Book.m_sy; r <= m_Book.m_ey; r++)
 			{

@@ -873,7 +873,7 @@ namespace ExcelCreator
 			{
 				foreach(object aImg in m_alCanvasImage)
 				{
-					switch(((object)aImg).GetType().Name)
+					switch(aImg.GetType().Name)
 					{
 					case "Bitmap":
 					case "Image":

@@ -880,7 +880,7 @@ namespace ExcelCreator
 		{
 			PageObject page = doc.AddPage(new SizeF(vs.m_nPaperWidth / (float)TWIP, vs.m_nPaperHeight / (float)TWIP));
 			XlsGraphics g = new XlsGraphics(null, page.GetGraphics(), doc, 1);
-			g.ImageType = (ImageObject.ImageType)(int)m_nImageType;
+			g.ImageType = (ImageObject.ImageType)m_nImageType;
 
 			// ページ内の列・行の位置（シートの原点から、twip）
 			int x0 = ColPos(vs, rcPage.Left), y0 = RowPos(vs, rcPage.Top);
