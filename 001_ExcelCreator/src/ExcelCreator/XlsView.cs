@@ -392,7 +392,7 @@ namespace ExcelCreator
 			SizeF mm = PaperMillimeter(ps.PaperSize);
 			vs.m_strPaperName = ((System.Drawing.Printing.PaperKind)ps.PaperSize).ToString();
 			vs.m_bUserPaper = false;
-			vs.m_nOrientation = ps.Landscape ? 2 : 1;
+			vs.m_nOrientation = ps.Landscape ? (int)xlOrientation.Landscape : (int)xlOrientation.Portrait;
 			int nW = MmToTwip(mm.Width), nH = MmToTwip(mm.Height);
 			vs.m_nPaperWidth = ps.Landscape ? nH : nW;
 			vs.m_nPaperHeight = ps.Landscape ? nW : nH;
@@ -412,8 +412,8 @@ namespace ExcelCreator
 			vs.m_strHeader = "&L" + sh.Header.Left + "&C" + sh.Header.Center + "&R" + sh.Header.Right;
 			vs.m_strFooter = "&L" + sh.Footer.Left + "&C" + sh.Footer.Center + "&R" + sh.Footer.Right;
 
-			vs.m_nOrder = ps.LeftToRight ? 1 : 0;
-			vs.m_nCenter = (sh.HorizontallyCenter ? 1 : 0) | (sh.VerticallyCenter ? 2 : 0);
+			vs.m_nOrder = ps.LeftToRight ? (int)xlPageOrder.OverThenDown : (int)xlPageOrder.DownThenOver;
+			vs.m_nCenter = (sh.HorizontallyCenter ? (int)xlPageCenter.Horizontal : 0) | (sh.VerticallyCenter ? (int)xlPageCenter.Vertical : 0);
 			vs.m_nScale = (ps.Scale >= 10 && ps.Scale <= 400) ? ps.Scale : 100;
 
 			// 出力範囲
@@ -812,14 +812,14 @@ namespace ExcelCreator
 			alRow.Add(area.LastRow + 1);
 
 			vs.m_alPageRect.Clear();
-			int nOuter = vs.m_nOrder == 1 ? alRow.Count - 1 : alCol.Count - 1;
-			int nInner = vs.m_nOrder == 1 ? alCol.Count - 1 : alRow.Count - 1;
+			int nOuter = vs.m_nOrder == (int)xlPageOrder.OverThenDown ? alRow.Count - 1 : alCol.Count - 1;
+			int nInner = vs.m_nOrder == (int)xlPageOrder.OverThenDown ? alCol.Count - 1 : alRow.Count - 1;
 			for (int o = 0; o < nOuter; o++)
 			{
 				for (int i = 0; i < nInner; i++)
 				{
-					int c = vs.m_nOrder == 1 ? i : o;
-					int r = vs.m_nOrder == 1 ? o : i;
+					int c = vs.m_nOrder == (int)xlPageOrder.OverThenDown ? i : o;
+					int r = vs.m_nOrder == (int)xlPageOrder.OverThenDown ? o : i;
 					int sc = (int)alCol[c], ec = (int)alCol[c + 1];
 					int sr = (int)alRow[r], er = (int)alRow[r + 1];
 					vs.m_alPageRect.Add(new Rectangle(sc, sr, ec - sc, er - sr));
@@ -887,9 +887,9 @@ namespace ExcelCreator
 			int w = ColPos(vs, rcPage.Right) - x0, h = RowPos(vs, rcPage.Bottom) - y0;
 			float fScale = vs.m_nScale / 100F;
 			float fLeft = vs.m_rcMargin.Left / (float)TWIP, fTop = vs.m_rcMargin.Top / (float)TWIP;
-			if ((vs.m_nCenter & 1) != 0)
+			if ((vs.m_nCenter & (int)xlPageCenter.Horizontal) != 0)
 				fLeft += Math.Max(0, (vs.m_rcMargin.Width - w * fScale) / 2 / TWIP);
-			if ((vs.m_nCenter & 2) != 0)
+			if ((vs.m_nCenter & (int)xlPageCenter.Vertical) != 0)
 				fTop += Math.Max(0, (vs.m_rcMargin.Height - h * fScale) / 2 / TWIP);
 
 			// ヘッダ・フッタ（縮小しない）
