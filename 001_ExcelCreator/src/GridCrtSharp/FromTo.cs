@@ -52,13 +52,13 @@ namespace GridCrtSharp
                 return (false);
             }
 
-            String str1 = m_strTemp.Substring(0, index);
-            int index1 = str1.IndexOf("-");
-            if(index1 <= 0)
+            String strRange = m_strTemp.Substring(0, index);
+            int indexHyphen = strRange.IndexOf("-");
+            if(indexHyphen <= 0)
             {
                 try
                 {
-                    nFrom = Convert.ToInt32(str1);
+                    nFrom = Convert.ToInt32(strRange);
                 }
                 catch(Exception)
                 {
@@ -68,20 +68,20 @@ namespace GridCrtSharp
             }
             else
             {
-                String str11 = str1.Substring(0, index1);
+                String strFrom = strRange.Substring(0, indexHyphen);
                 try
                 {
-                    nFrom = Convert.ToInt32(str11);
+                    nFrom = Convert.ToInt32(strFrom);
                 }
                 catch(Exception)
                 {
                     return (false);
                 }
 
-                String str12 = str1.Substring(index1 + 1, str1.Length - (index1 + 1));
+                String strTo = strRange.Substring(indexHyphen + 1, strRange.Length - (indexHyphen + 1));
                 try
                 {
-                    nTo = Convert.ToInt32(str12);
+                    nTo = Convert.ToInt32(strTo);
                 }
                 catch(Exception)
                 {
