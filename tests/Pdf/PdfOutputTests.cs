@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests.Pdf
 {
 	/// <summary>
-	/// Job L7: books written to PDF through XlsCreator.CloseBook / CloseBookEx (XlsView -> XlsGraphics -> JalvoRia),
+	/// Books written to PDF through XlsCreator.CloseBook / CloseBookEx (XlsView -> XlsGraphics -> JalvoRia),
 	/// read back from the written PDF with the poppler tools.
 	/// </summary>
 	public class PdfOutputTests : IDisposable

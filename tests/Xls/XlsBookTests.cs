@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests.Xls
 {
 	/// <summary>
-	/// L1 ブック: 作成・読み込み・テンプレートを重ねて開く・その場で開く・埋め込み・ストリームへ閉じる・複数ブック
+	/// ブック: 作成・読み込み・テンプレートを重ねて開く・その場で開く・埋め込み・ストリームへ閉じる・複数ブック
 	/// </summary>
 	public class XlsBookTests : XlsTestBase
 	{

@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests.Xls
 {
 	/// <summary>
-	/// L2 セル: Pos / Cell / PosOff / CellOff の選択、値、列幅、属性、罫線
+	/// セル: Pos / Cell / PosOff / CellOff の選択、値、列幅、属性、罫線
 	/// </summary>
 	public class XlsCellTests : XlsTestBase
 	{

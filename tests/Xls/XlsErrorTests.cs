@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests.Xls
 {
 	/// <summary>
-	/// L8 エラー: ErrorNo、Error イベント、リソースの ErrorMessage
+	/// エラー: ErrorNo、Error イベント、リソースの ErrorMessage
 	/// </summary>
 	public class XlsErrorTests : XlsTestBase
 	{

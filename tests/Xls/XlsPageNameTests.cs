@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests.Xls
 {
 	/// <summary>
-	/// L5 ページ設定（ブックに入っていることを NPOI で確かめる）、L6 名前・変数・結合セル
+	/// ページ設定（ブックに入っていることを NPOI で確かめる）、名前・変数・結合セル
 	/// </summary>
 	public class XlsPageNameTests : XlsTestBase
 	{

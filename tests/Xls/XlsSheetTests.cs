@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests.Xls
 {
 	/// <summary>
-	/// L3 シート、L4 行と列
+	/// シート、行と列
 	/// </summary>
 	public class XlsSheetTests : XlsTestBase
 	{
