@@ -530,15 +530,15 @@ namespace ExcelCreator
 		{
 			get
 			{
-				Array arry = this.m_XlsCrt.RangeNames();
+				Array names = this.m_XlsCrt.RangeNames();
 				string[] RetValues;
 
-				if (arry != null)
+				if (names != null)
 				{
 					int nCount = 0;
-					for (int i=0; i<arry.Length; i++)
+					for (int i=0; i<names.Length; i++)
 					{
-						if (arry.GetValue(i) != null && arry.GetValue(i).ToString() != "")
+						if (names.GetValue(i) != null && names.GetValue(i).ToString() != "")
 						{
 							nCount ++;
 						}
@@ -547,11 +547,11 @@ namespace ExcelCreator
 					{
 						RetValues = new string[nCount];
 						nCount = 0;
-						for (int i=0; i<arry.Length; i++)
+						for (int i=0; i<names.Length; i++)
 						{
-							if (arry.GetValue(i) != null && arry.GetValue(i).ToString() != "")
+							if (names.GetValue(i) != null && names.GetValue(i).ToString() != "")
 							{
-								RetValues[nCount] = arry.GetValue(i).ToString();
+								RetValues[nCount] = names.GetValue(i).ToString();
 								nCount ++;
 							}
 						}
@@ -1509,14 +1509,14 @@ namespace ExcelCreator
 		/// <returns></returns>
 		public CellPositionCollection GetRangeAddress(string name)
 		{
-			Array arry = m_XlsCrt.NameRangePos(name);
+			Array areas = m_XlsCrt.NameRangePos(name);
 			CellPositionCollection RetValues;
 
-			if (arry != null)
+			if (areas != null)
 			{
 				RetValues = new CellPositionCollection(name);
 				CellPosition cps;
-				foreach (Rectangle r in arry)
+				foreach (Rectangle r in areas)
 				{
 					cps = new CellPosition((r.Width==255)?-1:r.X, (r.Height==-1 && r.Width!=-1)?-1:r.Y, (r.Width==255)?-1:r.Width, r.Height);
 					RetValues.Add(cps);
@@ -1749,22 +1749,22 @@ namespace ExcelCreator
 		{
 			get
 			{
-				Array arry = m_XlsCrt.GetVarNames();
+				Array vars = m_XlsCrt.GetVarNames();
 				CellPositionCollection RetValues;
 
-				if (arry != null)
+				if (vars != null)
 				{
 					RetValues = new CellPositionCollection();
 					CellPosition cp;
 					
-					int nLength = arry.Length;
+					int nLength = vars.Length;
 
 					if (nLength > 0)
 					{
 						XlsCrtR.CellPositions cps;
 						for (int i = 0; i < nLength; i++)
 						{
-							cps = (XlsCrtR.CellPositions)arry.GetValue(i);
+							cps = (XlsCrtR.CellPositions)vars.GetValue(i);
 							cp = new CellPosition(cps.name, cps.sx, cps.sy, cps.ex, cps.ey);
 							RetValues.Add(cp);
 						}
