@@ -86,7 +86,7 @@ namespace 入札探偵 {
 					excelbook.OpenBook(outputFile, "");
 
 					excelbook.SheetNo = 1;						//出力シート番号
-					excelbook.Size(xlOrientation.xlPortrait, PaperKind.A4);	//印刷方向 用紙サイズ
+					excelbook.Size(xlOrientation.Portrait, PaperKind.A4);	//印刷方向 用紙サイズ
 					excelbook.DefFontPoint = 10.0;				//フォントポイント
 					excelbook.Header(
 						"入札探偵 発注者別集計表", 
@@ -141,7 +141,7 @@ namespace 入札探偵 {
 					excelbook.Pos(3, 2).Attr.PosHorz = xlPosHorz.xlCenter;
 					excelbook.Pos( 3, 1, 3, 2).Attr.Box(xlBoxType.Box, xlLineStyle.xlLineMedium);
 					//太文字
-					excelbook.Pos(0, 0, 3, 2).Attr.FontStyle = xlFontStyle.xlFontBold;
+					excelbook.Pos(0, 0, 3, 2).Attr.FontStyle = xlFontStyle.Bold;
 					//グループ企業列見出し作成
 
 					index = 3;
@@ -151,11 +151,11 @@ namespace 入札探偵 {
 						string name = group.CompanyNames[i];
 						excelbook.Pos(0, index).Str = name;
 						excelbook.Pos(0, index).Attr.Fit = true;
-						excelbook.Pos(0, index).Attr.FontStyle = xlFontStyle.xlFontBold;
+						excelbook.Pos(0, index).Attr.FontStyle = xlFontStyle.Bold;
 						excelbook.Pos(0, index + 1).Str = "うちＪＶ";
 						excelbook.Pos(0, index + 1).Attr.PosHorz = xlPosHorz.xlRight;
-						excelbook.Pos(0, index + 1).Attr.BackColor = xlColor.RGB_XP_Light_Blue;
-						excelbook.Pos(0, index + 1).Attr.FontStyle = xlFontStyle.xlFontBold;
+						excelbook.Pos(0, index + 1).Attr.BackColor = xlColor.xlColor44;
+						excelbook.Pos(0, index + 1).Attr.FontStyle = xlFontStyle.Bold;
 						index += 2;
 					}
 
@@ -165,7 +165,7 @@ namespace 入札探偵 {
 					excelbook.Pos( 1, 3, 1, maxOsatsuCol ).Attr.Format = "G/標準";
 					excelbook.Pos( 2, 3, 2, maxOsatsuCol ).Attr.Format = "#,##0";
 					excelbook.Pos( 3, 3, 3, maxOsatsuCol ).Attr.Format = "G/標準";
-					excelbook.Pos(0, 3, 0, maxOsatsuCol).Attr.FontStyle = xlFontStyle.xlFontBold;
+					excelbook.Pos(0, 3, 0, maxOsatsuCol).Attr.FontStyle = xlFontStyle.Bold;
 
 					// 行見出し作成
 					string beforeHachuushaCode = "";
@@ -278,15 +278,15 @@ namespace 入札探偵 {
 					int osatsuLastCol = row + 2;
 					excelbook.Pos(0, 0, osatsuLastCol, 2).Attr.BackColor = xlColor.RGB_XP_Sage;
 					for (index = 3; index < maxOsatsuCol; index += 2) {
-						excelbook.Pos(0, index + 1, osatsuLastCol, index + 1).Attr.BackColor = xlColor.RGB_XP_Light_Blue;
+						excelbook.Pos(0, index + 1, osatsuLastCol, index + 1).Attr.BackColor = xlColor.xlColor44;
 
 					}
-					excelbook.Pos(0, 3, osatsuLastCol, maxOsatsuCol).Attr.Box(xlBoxType.Bottom, xlLineStyle.xlLineMedium | xlLineStyle.xlDouble);
+					excelbook.Pos(0, 3, osatsuLastCol, maxOsatsuCol).Attr.Box(xlBoxType.Bottom, xlLineStyle.xlLineMedium | xlLineStyle.Double);
 					excelbook.Pos(0, 3, osatsuLastCol, maxOsatsuCol).Attr.Box(xlBoxType.Right, xlLineStyle.xlLineMedium);
 					excelbook.Pos(0, 3, osatsuLastCol, maxOsatsuCol).Attr.Box(xlBoxType.Left, xlLineStyle.xlLineMedium);
 					excelbook.Pos(0, 0, osatsuLastCol, maxOsatsuCol).Attr.Box(xlBoxType.Box, xlLineStyle.xlLineMedium);
 					// Double border around the overall totals rows 1-3.
-					excelbook.Pos(1, 0, 3, maxOsatsuCol).Attr.Box(xlBoxType.Box, xlLineStyle.xlDouble);
+					excelbook.Pos(1, 0, 3, maxOsatsuCol).Attr.Box(xlBoxType.Box, xlLineStyle.Double);
 
 					//Excel閉じる
 					excelbook.CloseBook(true);

@@ -155,7 +155,7 @@ namespace 入札探偵
 
                     xlsCreator.SheetNo = 1;
 
-                    xlsCreator.Size(xlOrientation.xlPortrait, PaperKind.A4);
+                    xlsCreator.Size(xlOrientation.Portrait, PaperKind.A4);
                     xlsCreator.DefFontPoint = 10;
 
                     Int32 startRow = 0;
@@ -171,14 +171,14 @@ namespace 入札探偵
                     xlsCreator.Pos(3, 0).ColWidth = 5.71;
 
                     xlsCreator.Pos(0, 0).Str = "発注者名";
-                    xlsCreator.Pos(0, 0).Attr.PosHorz = xlPosHorz.xlsH_CENTER;
-                    xlsCreator.Pos(0, 0).Attr.Box(xlBoxType.xlsBOX_BORDER, xlLineStyle.xlsLINE_THIN);
-                    xlsCreator.Pos(0, 0).Attr.FontStyle = xlFontStyle.xlsFONT_BOLD;
+                    xlsCreator.Pos(0, 0).Attr.PosHorz = xlPosHorz.xlCenter;
+                    xlsCreator.Pos(0, 0).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
+                    xlsCreator.Pos(0, 0).Attr.FontStyle = xlFontStyle.Bold;
 
                     xlsCreator.Pos(0, 2).Str = "企業名";
-                    xlsCreator.Pos(0, 2).Attr.PosHorz = xlPosHorz.xlsH_CENTER;
-                    xlsCreator.Pos(0, 1, 0, 2).Attr.Box(xlBoxType.xlsBOX_BORDER, xlLineStyle.xlsLINE_THIN);
-                    xlsCreator.Pos(0, 1, 0, 2).Attr.FontStyle = xlFontStyle.xlsFONT_BOLD;
+                    xlsCreator.Pos(0, 2).Attr.PosHorz = xlPosHorz.xlCenter;
+                    xlsCreator.Pos(0, 1, 0, 2).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
+                    xlsCreator.Pos(0, 1, 0, 2).Attr.FontStyle = xlFontStyle.Bold;
 
                     startRow = 1;
                     MakeOrdererGroupTitle(xlsCreator, startRow, "合計");
@@ -212,7 +212,7 @@ namespace 入札探偵
 
                         xlsCreator.Pos(0, devCol).Str = key;
                         xlsCreator.Pos(0, devCol + 1).Str = "うちＪＶ";
-                        xlsCreator.Pos(0, devCol + 1).Attr.PosHorz = xlPosHorz.xlsH_RIGHT;
+                        xlsCreator.Pos(0, devCol + 1).Attr.PosHorz = xlPosHorz.xlRight;
                         xlsCreator.Pos(0, devCol + 1).Attr.BackColor = xlColor.xlsCOL_CORAL;
                         devCol += 2;
                     }
@@ -355,26 +355,26 @@ namespace 入札探偵
 
                     // 枠線一括
                     xlsCreator.Pos(0, 3, flgTOTAL, endCol).Attr.Box(
-                        xlBoxType.xlsBOX_ROUND_BORDER,
-                        xlLineStyle.xlsLINE_HAIR);
+                        xlBoxType.Grid,
+                        xlLineStyle.HAIR);
                     xlsCreator.Pos(0, 3, flgTOTAL, endCol).Attr.Box(
-                        xlBoxType.xlsBOX_HORZ_BORDER,
-                        xlLineStyle.xlsLINE_THIN);
+                        xlBoxType.HORIZONTAL,
+                        xlLineStyle.Thin);
                     xlsCreator.Pos(0, 3, flgTOTAL, endCol).Attr.Box(
-                        xlBoxType.xlsBOX_VERT_BORDER,
-                        xlLineStyle.xlsLINE_THIN);
+                        xlBoxType.VERTICAL,
+                        xlLineStyle.Thin);
                     // The double box around the grand-total columns 1-3 comes after the thin
                     // frames that share its edges.
                     xlsCreator.Pos(0, 0, flgTOTAL, endCol).Attr.Box(
-                        xlBoxType.xlsBOX_BORDER,
-                        xlLineStyle.xlsLINE_THIN);
+                        xlBoxType.Box,
+                        xlLineStyle.Thin);
                     // 延伸線
                     xlsCreator.Pos(1, 0, 3, endCol).Attr.Box(
-                        xlBoxType.xlsBOX_BORDER,
-                        xlLineStyle.xlsLINE_DOUBLE);
+                        xlBoxType.Box,
+                        xlLineStyle.Double);
 
                     // 見出し行
-                    xlsCreator.Pos(0, 3, 0, endCol).Attr.FontStyle = xlFontStyle.xlsFONT_BOLD;
+                    xlsCreator.Pos(0, 3, 0, endCol).Attr.FontStyle = xlFontStyle.Bold;
 
                     // The range comes from the shared CsvProcess. If no date parsed during
                     // loading, it shows MaxValue to MinValue.
@@ -412,29 +412,29 @@ namespace 入札探偵
         {
             xlsCreator.Pos(x, 0, x + 2, 0).Str = title;
             xlsCreator.Pos(x, 0, x + 2, 0).Attr.Joint = true;
-            xlsCreator.Pos(x, 0, x + 2, 0).Attr.PosHorz = xlPosHorz.xlsH_CENTER;
-            xlsCreator.Pos(x, 0, x + 2, 0).Attr.Box(xlBoxType.xlsBOX_BORDER, xlLineStyle.xlsLINE_THIN);
+            xlsCreator.Pos(x, 0, x + 2, 0).Attr.PosHorz = xlPosHorz.xlCenter;
+            xlsCreator.Pos(x, 0, x + 2, 0).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
             xlsCreator.Pos(x, 0).ColWidth = 5.71;
             xlsCreator.Pos(x + 1, 0).ColWidth = 11.00;
             xlsCreator.Pos(x + 2, 0).ColWidth = 5.71;
 
             xlsCreator.Pos(x, 1).Str = "落札";
-            xlsCreator.Pos(x, 1).Attr.PosHorz = xlPosHorz.xlsH_CENTER;
+            xlsCreator.Pos(x, 1).Attr.PosHorz = xlPosHorz.xlCenter;
             xlsCreator.Pos(x, 2).Str = "回数";
-            xlsCreator.Pos(x, 2).Attr.PosHorz = xlPosHorz.xlsH_CENTER;
-            xlsCreator.Pos(x, 1, x, 2).Attr.Box(xlBoxType.xlsBOX_BORDER, xlLineStyle.xlsLINE_THIN);
+            xlsCreator.Pos(x, 2).Attr.PosHorz = xlPosHorz.xlCenter;
+            xlsCreator.Pos(x, 1, x, 2).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
 
             xlsCreator.Pos(x + 1, 2).Str = "落札金額";
-            xlsCreator.Pos(x + 1, 2).Attr.PosHorz = xlPosHorz.xlsH_CENTER;
-            xlsCreator.Pos(x + 1, 1, x + 1, 2).Attr.Box(xlBoxType.xlsBOX_BORDER, xlLineStyle.xlsLINE_THIN);
+            xlsCreator.Pos(x + 1, 2).Attr.PosHorz = xlPosHorz.xlCenter;
+            xlsCreator.Pos(x + 1, 1, x + 1, 2).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
 
             xlsCreator.Pos(x + 2, 1).Str = "応札";
-            xlsCreator.Pos(x + 2, 1).Attr.PosHorz = xlPosHorz.xlsH_CENTER;
+            xlsCreator.Pos(x + 2, 1).Attr.PosHorz = xlPosHorz.xlCenter;
             xlsCreator.Pos(x + 2, 2).Str = "回数";
-            xlsCreator.Pos(x + 2, 2).Attr.PosHorz = xlPosHorz.xlsH_CENTER;
-            xlsCreator.Pos(x + 2, 1, x + 2, 2).Attr.Box(xlBoxType.xlsBOX_BORDER, xlLineStyle.xlsLINE_THIN);
+            xlsCreator.Pos(x + 2, 2).Attr.PosHorz = xlPosHorz.xlCenter;
+            xlsCreator.Pos(x + 2, 1, x + 2, 2).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
 
-            xlsCreator.Pos(x, 0, x + 2, 2).Attr.FontStyle = xlFontStyle.xlsFONT_BOLD;
+            xlsCreator.Pos(x, 0, x + 2, 2).Attr.FontStyle = xlFontStyle.Bold;
         }
     }
 }

@@ -456,7 +456,7 @@ namespace 入札探偵
                             {
                                 excel.Pos(setColumnWidth, 0).ColWidth = format.Width;
                             }
-                            excel.Pos(setColumnWidth, 0).Attr.PosVert = ExcelCreator.xlPosVert.ExTop;
+                            excel.Pos(setColumnWidth, 0).Attr.PosVert = ExcelCreator.xlPosVert.xlPosTop;
                             excel.Pos(setColumnWidth, 0).Attr.PosTurn = ExcelCreator.xlPosTurn.ExVert;
                             excel.Pos(setColumnWidth, 0).Attr.OverReturn = true;
                             setColumnWidth++;
@@ -465,7 +465,7 @@ namespace 入札探偵
                         {
                             excel.Pos(setColumnWidth, 0).Str = ListGroups.GetCustomColumn(name);
                             excel.Pos(setColumnWidth, 0).ColWidth = ConvertPixelToExcelColumnWidth(CustomColumnSize);
-                            excel.Pos(setColumnWidth, 0).Attr.PosVert = ExcelCreator.xlPosVert.ExTop;
+                            excel.Pos(setColumnWidth, 0).Attr.PosVert = ExcelCreator.xlPosVert.xlPosTop;
                             excel.Pos(setColumnWidth, 0).Attr.PosTurn = ExcelCreator.xlPosTurn.ExVert;
                             setColumnWidth++;
                         }
@@ -476,7 +476,7 @@ namespace 入札探偵
                     // ヘッダ部分のフォーマットを決定します。
                     excel.Pos(0, 0, lastColumn, 0).Attr.FontName = "ＭＳ　ゴシック";
                     excel.Pos(0, 0, lastColumn, 0).Attr.FontPoint = 9;
-                    excel.Pos(0, 0, lastColumn, 0).Attr.PosHorz = ExcelCreator.xlPosHorz.ExDash;
+                    excel.Pos(0, 0, lastColumn, 0).Attr.PosHorz = ExcelCreator.xlPosHorz.xlCenter;
 
                     int lastRow = 1;
 
@@ -542,7 +542,7 @@ namespace 入札探偵
                                 }
                                 excel.Pos(setColumnWidth, lastRow).Attr.Format = setIchiranFormat.Fromat;
                                 excel.Pos(setColumnWidth, lastRow).Attr.PosHorz = setIchiranFormat.Alignment;
-                                excel.Pos(setColumnWidth, lastRow).Attr.PosVert = ExcelCreator.xlPosVert.ExTop;
+                                excel.Pos(setColumnWidth, lastRow).Attr.PosVert = ExcelCreator.xlPosVert.xlPosTop;
                                 excel.Pos(setColumnWidth, lastRow).Attr.PosTurn = ExcelCreator.xlPosTurn.ExVert;
                                 excel.Pos(setColumnWidth, lastRow).Attr.OverReturn = true;
                                 setColumnWidth++;
@@ -568,7 +568,7 @@ namespace 入札探偵
                     // Body font covers rows 1 to the last row. The box also includes header row 0.
                     excel.Pos(0, 1, lastColumn, lastRowNumber).Attr.FontName = "ＭＳ Ｐ明朝";
                     excel.Pos(0, 1, lastColumn, lastRowNumber).Attr.FontPoint = 9;
-                    excel.Pos(0, 0, lastColumn, lastRowNumber).Attr.Box(ExcelCreator.xlBoxType.Th1, ExcelCreator.xlLineStyle.ThinSolid);
+                    excel.Pos(0, 0, lastColumn, lastRowNumber).Attr.Box(ExcelCreator.xlBoxType.Grid, ExcelCreator.xlLineStyle.Thin);
 
                     excel.CloseBook(true);
 

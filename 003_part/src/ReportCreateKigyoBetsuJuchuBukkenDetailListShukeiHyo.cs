@@ -131,7 +131,7 @@ namespace 入札探偵
                 XlsCreator.CopySheet(sheet1, sheet1, "New");
 
                 XlsCreator.SheetNo = 0;
-                XlsCreator.Size(xlOrientation.xlPortrait, PaperKind.A4);
+                XlsCreator.Size(xlOrientation.Portrait, PaperKind.A4);
 
                 XlsCreator.DefFontPoint = 9;
 
@@ -158,7 +158,7 @@ namespace 入札探偵
                         //各ファイル終端線を描く
                         if (Old >= 0 && rows > 2)
                         {
-                            XlsCreator.Pos(0, rows - 1, 9, rows - 1).Attr.Box(xlBoxType.BOTTOM, xlLineStyle.THIN);
+                            XlsCreator.Pos(0, rows - 1, 9, rows - 1).Attr.Box(xlBoxType.Bottom, xlLineStyle.Thin);
                         }
 
                         XlsCreator.SheetNo = sheetNo;
@@ -191,22 +191,22 @@ namespace 入札探偵
                         XlsCreator.Pos(7, 1).Str = "落札率";
                         XlsCreator.Pos(8, 1).Str = "予定価格";
                         XlsCreator.Pos(9, 1).Str = "工事概要";
-                        XlsCreator.Pos(0, 1, 9, 1).Attr.FontStyle = xlFontStyle.BOLD;
+                        XlsCreator.Pos(0, 1, 9, 1).Attr.FontStyle = xlFontStyle.Bold;
                         XlsCreator.Pos(0, 0, 9, 1).Attr.FontPoint = 9;
-                        XlsCreator.Pos(0, 1, 9, 1).Attr.PosHorz = xlPosHorz.CENTER_CELL;
-                        XlsCreator.Pos(0, 1, 9, 1).Attr.PosVert = xlPosVert.CENTER;
+                        XlsCreator.Pos(0, 1, 9, 1).Attr.PosHorz = xlPosHorz.xlCenter;
+                        XlsCreator.Pos(0, 1, 9, 1).Attr.PosVert = xlPosVert.Center;
                         XlsCreator.Pos(0, 1, 9, 1).Attr.OverReturn = true;
                         //罫線の設定
-                        XlsCreator.Pos(0, 1, 0, 1).Attr.Box(xlBoxType.BOX, xlLineStyle.THIN);
-                        XlsCreator.Pos(1, 1, 1, 1).Attr.Box(xlBoxType.BOX, xlLineStyle.THIN);
-                        XlsCreator.Pos(2, 1, 2, 1).Attr.Box(xlBoxType.BOX, xlLineStyle.THIN);
-                        XlsCreator.Pos(3, 1, 3, 1).Attr.Box(xlBoxType.BOX, xlLineStyle.THIN);
-                        XlsCreator.Pos(4, 1, 4, 1).Attr.Box(xlBoxType.BOX, xlLineStyle.THIN);
-                        XlsCreator.Pos(5, 1, 5, 1).Attr.Box(xlBoxType.BOX, xlLineStyle.THIN);
-                        XlsCreator.Pos(6, 1, 6, 1).Attr.Box(xlBoxType.BOX, xlLineStyle.THIN);
-                        XlsCreator.Pos(7, 1, 7, 1).Attr.Box(xlBoxType.BOX, xlLineStyle.THIN);
-                        XlsCreator.Pos(8, 1, 8, 1).Attr.Box(xlBoxType.BOX, xlLineStyle.THIN);
-                        XlsCreator.Pos(9, 1, 9, 1).Attr.Box(xlBoxType.BOX, xlLineStyle.THIN);
+                        XlsCreator.Pos(0, 1, 0, 1).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
+                        XlsCreator.Pos(1, 1, 1, 1).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
+                        XlsCreator.Pos(2, 1, 2, 1).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
+                        XlsCreator.Pos(3, 1, 3, 1).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
+                        XlsCreator.Pos(4, 1, 4, 1).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
+                        XlsCreator.Pos(5, 1, 5, 1).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
+                        XlsCreator.Pos(6, 1, 6, 1).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
+                        XlsCreator.Pos(7, 1, 7, 1).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
+                        XlsCreator.Pos(8, 1, 8, 1).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
+                        XlsCreator.Pos(9, 1, 9, 1).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
                         // The header says amounts are in thousands of yen. Amounts are written as
                         // stored, with no scaling.
                         XlsCreator.Header("入札探偵 企業別受注一覧集計表", string.Format("入札日:{0}～{1}", bfDate, ltDate), "単位千円");
@@ -238,12 +238,12 @@ namespace 入札探偵
 
                         XlsCreator.Pos(9, rows).Str = dr.KoujiGaiyou;
                         XlsCreator.Pos(0, rows, 9, rows).Attr.OverReturn = true;
-                        XlsCreator.Pos(0, rows, 9, rows).Attr.PosVert = xlPosVert.CENTER;
+                        XlsCreator.Pos(0, rows, 9, rows).Attr.PosVert = xlPosVert.Center;
                         // Each data row gets thin verticals and a hair bottom line. The last row's
                         // bottom line is later thickened to thin.
-                        XlsCreator.Pos(0, rows, 9, rows).Attr.Box(xlBoxType.BOTTOM, xlLineStyle.HAIR);
-                        XlsCreator.Pos(0, rows, 9, rows).Attr.Box(xlBoxType.HORIZONTAL, xlLineStyle.THIN);
-                        XlsCreator.Pos(0, rows, 9, rows).Attr.Box(xlBoxType.VERTICAL, xlLineStyle.THIN);
+                        XlsCreator.Pos(0, rows, 9, rows).Attr.Box(xlBoxType.Bottom, xlLineStyle.HAIR);
+                        XlsCreator.Pos(0, rows, 9, rows).Attr.Box(xlBoxType.HORIZONTAL, xlLineStyle.Thin);
+                        XlsCreator.Pos(0, rows, 9, rows).Attr.Box(xlBoxType.VERTICAL, xlLineStyle.Thin);
 
                         rows++;
 
@@ -266,7 +266,7 @@ namespace 入札探偵
                 //各ファイル終端線を描く
                 if (Old >= 0 && rows > 2)
                 {
-                    XlsCreator.Pos(0, rows - 1, 9, rows - 1).Attr.Box(xlBoxType.BOTTOM, xlLineStyle.THIN);
+                    XlsCreator.Pos(0, rows - 1, 9, rows - 1).Attr.Box(xlBoxType.Bottom, xlLineStyle.Thin);
                 }
 
                 sheet1 = XlsCreator.SheetNo2("Original");

@@ -120,7 +120,7 @@ namespace 入札探偵
                     string outputFilename = Common.GetOutputFile("工事案件別受注・応札一覧", "");
                     xlsCreator.OpenBook(outputFilename, "");
                     xlsCreator.SheetNo = 1;
-                    xlsCreator.Size(xlOrientation.xlPortrait, PaperKind.A4);
+                    xlsCreator.Size(xlOrientation.Portrait, PaperKind.A4);
                     xlsCreator.DefFontPoint = 9;
 
                     int w = 0;
@@ -141,7 +141,7 @@ namespace 入札探偵
                     xlsCreator.Pos(4, 0).Str = "落札者";
                     xlsCreator.Pos(5, 0).Str = "落札金額";
 
-                    xlsCreator.Pos(0, 0, 6, 0).Attr.PosHorz = xlPosHorz.xlPosCenter;
+                    xlsCreator.Pos(0, 0, 6, 0).Attr.PosHorz = xlPosHorz.xlCenter;
                     xlsCreator.Pos(0, 0, 6, 0).Attr.PosVert = xlPosVert.xlPosTop;
 
                     w = 7;
@@ -155,9 +155,9 @@ namespace 入札探偵
                         xlsCreator.Pos(w, 0).Str = companyName;
                         xlsCreator.Pos(w, 0).ColWidth = 2.67;
                         xlsCreator.Pos(w, 0).Attr.PosTurn = xlPosTurn.xlPosUp45;
-                        xlsCreator.Pos(w, 0).Attr.PosHorz = xlPosHorz.xlPosCenter;
+                        xlsCreator.Pos(w, 0).Attr.PosHorz = xlPosHorz.xlCenter;
                         xlsCreator.Pos(w, 0).Attr.PosVert = xlPosVert.xlPosTop;
-                        xlsCreator.Pos(w, 0).Attr.FontStyle = xlFontStyle.xlFontBold;
+                        xlsCreator.Pos(w, 0).Attr.FontStyle = xlFontStyle.Bold;
 
                         w = w + 1;
                     }
@@ -170,7 +170,7 @@ namespace 入札探偵
                     xlsCreator.Pos(l1, 0).ColWidth = ConvertPixelToExcelColumnWidth(fixedWidth);
                     xlsCreator.Pos(l1, 0).Str = "応札者";
                     xlsCreator.Pos(l1, 0).Attr.FontPoint = 10;
-                    xlsCreator.Pos(l1, 0).Attr.PosHorz = xlPosHorz.xlPosCenter;
+                    xlsCreator.Pos(l1, 0).Attr.PosHorz = xlPosHorz.xlCenter;
                     xlsCreator.Pos(l1, 0).Attr.PosVert = xlPosVert.xlPosTop;
                     xlsCreator.Pos(l1, 0).Attr.OverReturn = true;
 
@@ -200,11 +200,11 @@ namespace 入札探偵
                         {
                             l = l + 1;
                             xlsCreator.Pos(0, l).Str = item.Hachuusha;
-                            xlsCreator.Pos(0, l).Attr.PosHorz = xlPosHorz.xlPosCenter;
+                            xlsCreator.Pos(0, l).Attr.PosHorz = xlPosHorz.xlCenter;
                             xlsCreator.Pos(0, l).Attr.PosVert = xlPosVert.xlPosTop;
 
                             xlsCreator.Pos(1, l).Str = item.NyusatsuBi;
-                            xlsCreator.Pos(1, l).Attr.PosHorz = xlPosHorz.xlPosCenter;
+                            xlsCreator.Pos(1, l).Attr.PosHorz = xlPosHorz.xlCenter;
                             xlsCreator.Pos(1, l).Attr.PosVert = xlPosVert.xlPosTop;
                             xlsCreator.Pos(1, l).Attr.Format = "YYYY/MM/DD";
 
@@ -252,7 +252,7 @@ namespace 入札探偵
                                 {
                                     xlsCreator.Pos(w, l).Str = "○";
                                 }
-                                xlsCreator.Pos(w, l).Attr.PosHorz = xlPosHorz.xlPosCenter;
+                                xlsCreator.Pos(w, l).Attr.PosHorz = xlPosHorz.xlCenter;
                                 break;
                             }
                         }
@@ -263,16 +263,16 @@ namespace 入札探偵
                     // Columns 0 to 5 and columns 7 through l1 are bordered separately, which
                     // leaves the narrow column 6 as an unbordered gap. The outline is drawn after
                     // the inner lines.
-                    xlsCreator.Pos(0, 0, 5, l2).Attr.Box(xlBoxType.xlBoxLeft, xlLineStyle.xlBoxSolid);
-                    xlsCreator.Pos(0, 0, 5, l2).Attr.Box(xlBoxType.xlBoxRight, xlLineStyle.xlBoxSolid);
-                    xlsCreator.Pos(0, 0, 5, l2).Attr.Box(xlBoxType.xlBoxHorz, xlLineStyle.xlBoxSolid);
+                    xlsCreator.Pos(0, 0, 5, l2).Attr.Box(xlBoxType.Left, xlLineStyle.Thin);
+                    xlsCreator.Pos(0, 0, 5, l2).Attr.Box(xlBoxType.Right, xlLineStyle.Thin);
+                    xlsCreator.Pos(0, 0, 5, l2).Attr.Box(xlBoxType.HORIZONTAL, xlLineStyle.Thin);
 
-                    xlsCreator.Pos(7, 0, l1, l2).Attr.Box(xlBoxType.xlBoxLeft, xlLineStyle.xlBoxSolid);
-                    xlsCreator.Pos(7, 0, l1, l2).Attr.Box(xlBoxType.xlBoxRight, xlLineStyle.xlBoxSolid);
-                    xlsCreator.Pos(7, 0, l1, l2).Attr.Box(xlBoxType.xlBoxHorz, xlLineStyle.xlBoxSolid);
+                    xlsCreator.Pos(7, 0, l1, l2).Attr.Box(xlBoxType.Left, xlLineStyle.Thin);
+                    xlsCreator.Pos(7, 0, l1, l2).Attr.Box(xlBoxType.Right, xlLineStyle.Thin);
+                    xlsCreator.Pos(7, 0, l1, l2).Attr.Box(xlBoxType.HORIZONTAL, xlLineStyle.Thin);
 
-                    xlsCreator.Pos(0, 0, 5, l2).Attr.Box(xlBoxType.xlBoxOutline, xlLineStyle.xlBoxSolid);
-                    xlsCreator.Pos(7, 0, l1, l2).Attr.Box(xlBoxType.xlBoxOutline, xlLineStyle.xlBoxSolid);
+                    xlsCreator.Pos(0, 0, 5, l2).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
+                    xlsCreator.Pos(7, 0, l1, l2).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
 
                     // ヘッダ、フッタ
                     xlsCreator.Header("入札探偵 工事案件別受注・応札一覧", string.Format("入札日:{0}～{1}",

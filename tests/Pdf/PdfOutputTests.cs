@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests.Pdf
 {
 	/// <summary>
-	/// Job L7: books written to PDF through XlsCreator.CloseBook / CloseBookEx (XlsView -> XlsGraphics -> JalvoRia),
+	/// Books written to PDF through XlsCreator.CloseBook / CloseBookEx (XlsView -> XlsGraphics -> JalvoRia),
 	/// read back from the written PDF with the poppler tools.
 	/// </summary>
 	public class PdfOutputTests : IDisposable
@@ -78,7 +78,7 @@ namespace Tests.Pdf
 			}
 			x.Pos(1, 3, 4, 6).Attr.Format = "#,##0";
 			x.Pos(0, 2, 4, 6).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
-			x.Pos(0, 2, 4, 6).Attr.Box(xlBoxType.xlBoxOutline, xlLineStyle.xlLineMedium);
+			x.Pos(0, 2, 4, 6).Attr.Box(xlBoxType.Box, xlLineStyle.xlLineMedium);
 
 			x.SheetNo = 1;
 			x.SheetName = "明細";

@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests.Xls
 {
 	/// <summary>
-	/// L2 セル: Pos / Cell / PosOff / CellOff の選択、値、列幅、属性、罫線
+	/// セル: Pos / Cell / PosOff / CellOff の選択、値、列幅、属性、罫線
 	/// </summary>
 	public class XlsCellTests : XlsTestBase
 	{
@@ -68,13 +68,13 @@ namespace Tests.Xls
 			c.Attr.Format = "#,##0";
 			c.Attr.FontName = "ＭＳ Ｐ明朝";
 			c.Attr.FontPoint = 9;
-			c.Attr.FontStyle = xlFontStyle.xlsFONT_BOLD;
-			c.Attr.PosHorz = xlPosHorz.xlsH_RIGHT;
-			c.Attr.PosVert = xlPosVert.CENTER;
+			c.Attr.FontStyle = xlFontStyle.Bold;
+			c.Attr.PosHorz = xlPosHorz.xlRight;
+			c.Attr.PosVert = xlPosVert.Center;
 			c.Attr.PosTurn = xlPosTurn.ExVert;
 			c.Attr.OverReturn = true;
 			c.Attr.Fit = true;
-			c.Attr.BackColor = ExcelColor.xlColor44;
+			c.Attr.BackColor = xlColor.xlColor44;
 			c.Attr.Joint = true;
 			Xls.Pos(0, 1).Attr.Format = "G/標準";
 
@@ -110,13 +110,13 @@ namespace Tests.Xls
 		[InlineData(xlBoxType.Right, "", "", "R")]
 		[InlineData(xlBoxType.Top, "", "T", "")]
 		[InlineData(xlBoxType.Bottom, "", "", "B")]
-		[InlineData(xlBoxType.xlBoxHorz, "TB", "B", "T")]
+		[InlineData(xlBoxType.HORIZONTAL, "TB", "B", "T")]
 		[InlineData(xlBoxType.VERTICAL, "LR", "R", "L")]
-		[InlineData(xlBoxType.Th1, "LRTB", "LRTB", "LRTB")]
+		[InlineData(xlBoxType.Grid, "LRTB", "LRTB", "LRTB")]
 		public void Box_DrawsTheSidesOfItsType(xlBoxType type, string center, string topLeft, string bottomRight)
 		{
 			Xls.CreateBook(1, xlVersion.ver97);
-			Xls.Pos(1, 1, 3, 3).Attr.Box(type, xlLineStyle.xlLineStyle06);
+			Xls.Pos(1, 1, 3, 3).Attr.Box(type, xlLineStyle.Double);
 			ISheet sh = CloseToNpoi().GetSheetAt(0);
 			Assert.Equal(center, Sides(sh, 2, 2));
 			Assert.Equal(topLeft, Sides(sh, 1, 1));
@@ -138,15 +138,15 @@ namespace Tests.Xls
 		}
 
 		[Theory]
-		[InlineData(xlLineStyle.xlsLINE_THIN, BorderStyle.Thin)]
+		[InlineData(xlLineStyle.Thin, BorderStyle.Thin)]
 		[InlineData(xlLineStyle.xlLineMedium, BorderStyle.Medium)]
-		[InlineData(xlLineStyle.xlsLINE_HAIR, BorderStyle.Hair)]
+		[InlineData(xlLineStyle.HAIR, BorderStyle.Hair)]
 		[InlineData(xlLineStyle.None, BorderStyle.None)]
 		public void Box_LineStylesFollowTheXlsNumbering(xlLineStyle line, BorderStyle expected)
 		{
 			Xls.CreateBook(1, xlVersion.ver97);
 			Xls.Pos(0, 0).Attr.Box(xlBoxType.Box, xlLineStyle.Double);
-			Xls.Pos(0, 0).Attr.Box(xlBoxType.BOX, line);
+			Xls.Pos(0, 0).Attr.Box(xlBoxType.Box, line);
 			Assert.Equal(expected, CloseToNpoi().GetSheetAt(0).GetRow(0).GetCell(0).CellStyle.BorderTop);
 		}
 	}

@@ -4,8 +4,6 @@ namespace ExcelCreator
 {
 	//--------------------------------------------------
 	// 列挙型・デリゲート
-	// 呼び出し側（XlsCreator, XlsPrint, 入札探偵）が使う名前をすべて持つ。
-	// 同じ意味の別名は同じ値を共有する。
 	//--------------------------------------------------
 
 	/// <summary>
@@ -91,7 +89,6 @@ namespace ExcelCreator
 	/// </summary>
 	public enum xlOrientation
 	{
-		xlPortrait = 1,
 		Portrait = 1,
 		Landscape = 2,
 	}
@@ -150,17 +147,8 @@ namespace ExcelCreator
 	{
 		xlPosHorzGen = 0,		// 標準
 		xlLeft = 1,
-		Left = 1,
 		xlCenter = 2,
-		xlsH_CENTER = 2,
-		xlPosCenter = 2,
-		Center = 2,
-		CENTER_CELL = 2,
-		ExDash = 2,				// 見出し行（入札探偵 一覧表）: 中央
 		xlRight = 3,
-		xlPosHorzRight = 3,
-		xlsH_RIGHT = 3,
-		Right = 3,
 	}
 
 	/// <summary>
@@ -169,9 +157,7 @@ namespace ExcelCreator
 	public enum xlPosVert
 	{
 		xlPosTop = 0,
-		ExTop = 0,
 		Center = 1,
-		CENTER = 1,
 	}
 
 	/// <summary>
@@ -189,23 +175,13 @@ namespace ExcelCreator
 	public enum xlBoxType
 	{
 		Box = 0,					// 外枠
-		BOX = 0,
-		xlBoxOutline = 0,
-		xlsBOX_BORDER = 0,
 		Left = 1,					// 左辺
-		xlBoxLeft = 1,
 		Right = 2,					// 右辺
-		xlBoxRight = 2,
 		Top = 3,					// 上辺
 		Bottom = 4,					// 下辺
-		BOTTOM = 4,
 		HORIZONTAL = 5,				// 内側の横線
-		xlBoxHorz = 5,
-		xlsBOX_HORZ_BORDER = 5,
 		VERTICAL = 6,				// 内側の縦線
-		xlsBOX_VERT_BORDER = 6,
-		Th1 = 7,					// 格子（外枠と内側すべて）
-		xlsBOX_ROUND_BORDER = 7,
+		Grid = 7,					// 格子（外枠と内側すべて）
 	}
 
 	/// <summary>
@@ -215,17 +191,9 @@ namespace ExcelCreator
 	{
 		None = 0,
 		Thin = 1,
-		THIN = 1,
-		ThinSolid = 1,
-		xlBoxSolid = 1,
-		xlsLINE_THIN = 1,
 		xlLineMedium = 2,
 		Double = 6,
-		xlDouble = 6,
-		xlsLINE_DOUBLE = 6,
-		xlLineStyle06 = 6,
 		HAIR = 7,
-		xlsLINE_HAIR = 7,
 	}
 
 	/// <summary>
@@ -234,10 +202,7 @@ namespace ExcelCreator
 	[Flags]
 	public enum xlFontStyle
 	{
-		xlFontBold = 1,
 		Bold = 1,
-		BOLD = 1,
-		xlsFONT_BOLD = 1,
 	}
 
 	/// <summary>
@@ -249,17 +214,7 @@ namespace ExcelCreator
 		xlsCOL_CORAL = 29,			// コーラル
 		RGB_XP_Sage = 42,			// 薄い緑
 		xlColor44 = 44,				// ペールブルー
-		RGB_XP_Light_Blue = 44,
 		xlsCOL_LIGHTBLUE = 48,		// ライトブルー
-	}
-
-	/// <summary>
-	/// パレット番号による色（xlColor と同じパレット）
-	/// </summary>
-	public static class ExcelColor
-	{
-		public const xlColor xlColor22 = xlColor.xlColor22;
-		public const xlColor xlColor44 = xlColor.xlColor44;
 	}
 
 	/// <summary>
