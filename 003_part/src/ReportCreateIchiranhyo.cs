@@ -456,8 +456,8 @@ namespace 入札探偵
                             {
                                 excel.Pos(setColumnWidth, 0).ColWidth = format.Width;
                             }
-                            excel.Pos(setColumnWidth, 0).Attr.PosVert = ExcelCreator.xlPosVert.xlPosTop;
-                            excel.Pos(setColumnWidth, 0).Attr.PosTurn = ExcelCreator.xlPosTurn.ExVert;
+                            excel.Pos(setColumnWidth, 0).Attr.PosVert = ExcelCreator.xlPosVert.Top;
+                            excel.Pos(setColumnWidth, 0).Attr.PosTurn = ExcelCreator.xlPosTurn.Vertical;
                             excel.Pos(setColumnWidth, 0).Attr.OverReturn = true;
                             setColumnWidth++;
                         }
@@ -465,8 +465,8 @@ namespace 入札探偵
                         {
                             excel.Pos(setColumnWidth, 0).Str = ListGroups.GetCustomColumn(name);
                             excel.Pos(setColumnWidth, 0).ColWidth = ConvertPixelToExcelColumnWidth(CustomColumnSize);
-                            excel.Pos(setColumnWidth, 0).Attr.PosVert = ExcelCreator.xlPosVert.xlPosTop;
-                            excel.Pos(setColumnWidth, 0).Attr.PosTurn = ExcelCreator.xlPosTurn.ExVert;
+                            excel.Pos(setColumnWidth, 0).Attr.PosVert = ExcelCreator.xlPosVert.Top;
+                            excel.Pos(setColumnWidth, 0).Attr.PosTurn = ExcelCreator.xlPosTurn.Vertical;
                             setColumnWidth++;
                         }
                     }
@@ -542,8 +542,8 @@ namespace 入札探偵
                                 }
                                 excel.Pos(setColumnWidth, lastRow).Attr.Format = setIchiranFormat.Fromat;
                                 excel.Pos(setColumnWidth, lastRow).Attr.PosHorz = setIchiranFormat.Alignment;
-                                excel.Pos(setColumnWidth, lastRow).Attr.PosVert = ExcelCreator.xlPosVert.xlPosTop;
-                                excel.Pos(setColumnWidth, lastRow).Attr.PosTurn = ExcelCreator.xlPosTurn.ExVert;
+                                excel.Pos(setColumnWidth, lastRow).Attr.PosVert = ExcelCreator.xlPosVert.Top;
+                                excel.Pos(setColumnWidth, lastRow).Attr.PosTurn = ExcelCreator.xlPosTurn.Vertical;
                                 excel.Pos(setColumnWidth, lastRow).Attr.OverReturn = true;
                                 setColumnWidth++;
                                 ichiranhyoItemCount++;

@@ -142,7 +142,7 @@ namespace 入札探偵
                     xlsCreator.Pos(5, 0).Str = "落札金額";
 
                     xlsCreator.Pos(0, 0, 6, 0).Attr.PosHorz = xlPosHorz.xlCenter;
-                    xlsCreator.Pos(0, 0, 6, 0).Attr.PosVert = xlPosVert.xlPosTop;
+                    xlsCreator.Pos(0, 0, 6, 0).Attr.PosVert = xlPosVert.Top;
 
                     w = 7;
                     for (int i = 0; i < targetGroup.CompanyNames.Count; i++)
@@ -154,9 +154,9 @@ namespace 入札探偵
                         string companyName = targetGroup.CompanyNames[i];
                         xlsCreator.Pos(w, 0).Str = companyName;
                         xlsCreator.Pos(w, 0).ColWidth = 2.67;
-                        xlsCreator.Pos(w, 0).Attr.PosTurn = xlPosTurn.xlPosUp45;
+                        xlsCreator.Pos(w, 0).Attr.PosTurn = xlPosTurn.Up45;
                         xlsCreator.Pos(w, 0).Attr.PosHorz = xlPosHorz.xlCenter;
-                        xlsCreator.Pos(w, 0).Attr.PosVert = xlPosVert.xlPosTop;
+                        xlsCreator.Pos(w, 0).Attr.PosVert = xlPosVert.Top;
                         xlsCreator.Pos(w, 0).Attr.FontStyle = xlFontStyle.Bold;
 
                         w = w + 1;
@@ -171,7 +171,7 @@ namespace 入札探偵
                     xlsCreator.Pos(l1, 0).Str = "応札者";
                     xlsCreator.Pos(l1, 0).Attr.FontPoint = 10;
                     xlsCreator.Pos(l1, 0).Attr.PosHorz = xlPosHorz.xlCenter;
-                    xlsCreator.Pos(l1, 0).Attr.PosVert = xlPosVert.xlPosTop;
+                    xlsCreator.Pos(l1, 0).Attr.PosVert = xlPosVert.Top;
                     xlsCreator.Pos(l1, 0).Attr.OverReturn = true;
 
                     // 「応札者」列のサイズをシート印刷可能域にあわせて動的に変更
@@ -201,23 +201,23 @@ namespace 入札探偵
                             l = l + 1;
                             xlsCreator.Pos(0, l).Str = item.Hachuusha;
                             xlsCreator.Pos(0, l).Attr.PosHorz = xlPosHorz.xlCenter;
-                            xlsCreator.Pos(0, l).Attr.PosVert = xlPosVert.xlPosTop;
+                            xlsCreator.Pos(0, l).Attr.PosVert = xlPosVert.Top;
 
                             xlsCreator.Pos(1, l).Str = item.NyusatsuBi;
                             xlsCreator.Pos(1, l).Attr.PosHorz = xlPosHorz.xlCenter;
-                            xlsCreator.Pos(1, l).Attr.PosVert = xlPosVert.xlPosTop;
+                            xlsCreator.Pos(1, l).Attr.PosVert = xlPosVert.Top;
                             xlsCreator.Pos(1, l).Attr.Format = "YYYY/MM/DD";
 
-                            xlsCreator.Pos(2, l).Attr.PosVert = xlPosVert.xlPosTop;
+                            xlsCreator.Pos(2, l).Attr.PosVert = xlPosVert.Top;
                             xlsCreator.Pos(2, l).Str = item.KoujiKenmei;
 
-                            xlsCreator.Pos(3, l).Attr.PosVert = xlPosVert.xlPosTop;
+                            xlsCreator.Pos(3, l).Attr.PosVert = xlPosVert.Top;
                             xlsCreator.Pos(3, l).Str = item.KoujiBasho;
 
-                            xlsCreator.Pos(4, l).Attr.PosVert = xlPosVert.xlPosTop;
+                            xlsCreator.Pos(4, l).Attr.PosVert = xlPosVert.Top;
                             xlsCreator.Pos(4, l).Str = item.Rakusatsusha;
 
-                            xlsCreator.Pos(5, l).Attr.PosVert = xlPosVert.xlPosTop;
+                            xlsCreator.Pos(5, l).Attr.PosVert = xlPosVert.Top;
                             xlsCreator.Pos(5, l).Long = (int)item.RakusatsuKingaku;
                             xlsCreator.Pos(5, l).Attr.Format = "#,###";
 
@@ -226,7 +226,7 @@ namespace 入札探偵
                                 @"$1");
 
                             // 高さを揃えるためにデフォルトの書式設定を初期化する
-                            xlsCreator.Pos(0, l, l1, l).Attr.PosVert = xlPosVert.xlPosTop;
+                            xlsCreator.Pos(0, l, l1, l).Attr.PosVert = xlPosVert.Top;
                             xlsCreator.Pos(0, l, l1, l).Attr.OverReturn = true;
                             // The date cell is kept from wrapping after the whole row was set to
                             // wrap above.

@@ -36,7 +36,7 @@ namespace XlsExample
 				string[] heads = { "日付", "品名", "数量", "金額" };
 				for (int i = 0; i < heads.Length; i++)
 					xls.Pos(i, 1).Str = heads[i];
-				xls.Pos(0, 1, 3, 1).Attr.PosTurn = xlPosTurn.xlPosUp45;			// 斜めの見出し
+				xls.Pos(0, 1, 3, 1).Attr.PosTurn = xlPosTurn.Up45;			// 斜めの見出し
 				xls.Pos(0, 1, 3, 1).Attr.BackColor = xlColor.xlsCOL_LIGHTBLUE;	// 塗りつぶし
 
 				xls.Pos(0, 2).Value = new DateTime(2024, 4, 1);

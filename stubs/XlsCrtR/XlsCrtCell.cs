@@ -399,7 +399,7 @@ namespace XlsCrtR
 					apply = s => s.VerticalAlignment = va;
 					break;
 				case "PosTurn":
-					short nRot = ((xlPosTurn)value == xlPosTurn.ExVert) ? (short)0xFF : ((xlPosTurn)value == xlPosTurn.xlPosUp45) ? (short)45 : (short)0;
+					short nRot = ((xlPosTurn)value == xlPosTurn.Vertical) ? (short)0xFF : ((xlPosTurn)value == xlPosTurn.Up45) ? (short)45 : (short)0;
 					apply = s => s.Rotation = nRot;
 					break;
 				case "OverReturn":
@@ -457,8 +457,8 @@ namespace XlsCrtR
 						case HorizontalAlignment.Right: return xlPosHorz.xlRight;
 						default: return xlPosHorz.xlPosHorzGen;
 					}
-				case "PosVert": return (s.VerticalAlignment == VerticalAlignment.Center) ? xlPosVert.Center : xlPosVert.xlPosTop;
-				case "PosTurn": return (s.Rotation == 0xFF) ? xlPosTurn.ExVert : (s.Rotation == 45) ? xlPosTurn.xlPosUp45 : (xlPosTurn)0;
+				case "PosVert": return (s.VerticalAlignment == VerticalAlignment.Center) ? xlPosVert.Center : xlPosVert.Top;
+				case "PosTurn": return (s.Rotation == 0xFF) ? xlPosTurn.Vertical : (s.Rotation == 45) ? xlPosTurn.Up45 : (xlPosTurn)0;
 				case "OverReturn": return s.WrapText;
 				case "Fit": return s.ShrinkToFit;
 				case "BackColor": return (s.FillPattern == FillPattern.NoFill) ? (xlColor)0 : (xlColor)s.FillForegroundColor;

@@ -71,7 +71,7 @@ namespace Tests.Xls
 			c.Attr.FontStyle = xlFontStyle.Bold;
 			c.Attr.PosHorz = xlPosHorz.xlRight;
 			c.Attr.PosVert = xlPosVert.Center;
-			c.Attr.PosTurn = xlPosTurn.ExVert;
+			c.Attr.PosTurn = xlPosTurn.Vertical;
 			c.Attr.OverReturn = true;
 			c.Attr.Fit = true;
 			c.Attr.BackColor = xlColor.xlColor44;
@@ -81,7 +81,7 @@ namespace Tests.Xls
 			Assert.Equal(xlPosHorz.xlRight, Xls.Pos(1, 0).Attr.PosHorz);
 			Assert.Equal(9, Xls.Pos(1, 0).Attr.FontPoint);
 			Assert.Equal(xlFontStyle.Bold, Xls.Pos(1, 0).Attr.FontStyle);
-			Assert.Equal(xlPosTurn.ExVert, Xls.Pos(1, 0).Attr.PosTurn);
+			Assert.Equal(xlPosTurn.Vertical, Xls.Pos(1, 0).Attr.PosTurn);
 			Assert.True(Xls.Pos(0, 0).Attr.Joint);
 			Assert.Equal(xlColor.xlColor44, Xls.Pos(2, 0).Attr.BackColor);
 

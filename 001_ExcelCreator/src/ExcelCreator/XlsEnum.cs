@@ -156,7 +156,7 @@ namespace ExcelCreator
 	/// </summary>
 	public enum xlPosVert
 	{
-		xlPosTop = 0,
+		Top = 0,
 		Center = 1,
 	}
 
@@ -165,8 +165,8 @@ namespace ExcelCreator
 	/// </summary>
 	public enum xlPosTurn
 	{
-		ExVert = 1,			// 縦書き
-		xlPosUp45 = 2,		// 左下から右上へ 45 度
+		Vertical = 1,		// 縦書き
+		Up45 = 2,			// 左下から右上へ 45 度
 	}
 
 	/// <summary>
