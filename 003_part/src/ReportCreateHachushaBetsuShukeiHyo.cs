@@ -112,34 +112,34 @@ namespace 入札探偵 {
 					excelbook.Pos(3, 0).ColWidth = 5.00;
 					excelbook.Pos(0, 0).Str = "発注者名";
 					excelbook.Pos(0, 0).Attr.PosHorz = xlPosHorz.xlCenter;
-					excelbook.Pos(0, 0).Attr.Box(xlBoxType.Box, xlLineStyle.xlLineMedium);
+					excelbook.Pos(0, 0).Attr.Box(xlBoxType.Box, xlLineStyle.Medium);
 					//企業名
 					excelbook.Pos(0, 2).Str = "企業名";
 					excelbook.Pos(0, 2).Attr.PosHorz = xlPosHorz.xlCenter;
-					excelbook.Pos(0, 1, 0, 2).Attr.Box(xlBoxType.Box, xlLineStyle.xlLineMedium);
+					excelbook.Pos(0, 1, 0, 2).Attr.Box(xlBoxType.Box, xlLineStyle.Medium);
 					//合計
 					excelbook.Pos(1, 0, 3, 0).Str = "合計";
 					excelbook.Pos(1, 0, 3, 0).Attr.Joint = true;
 					excelbook.Pos(1, 0, 3, 0).Attr.PosHorz = xlPosHorz.xlCenter;
-					excelbook.Pos(1, 0, 3, 0).Attr.Box(xlBoxType.Box, xlLineStyle.xlLineMedium);
+					excelbook.Pos(1, 0, 3, 0).Attr.Box(xlBoxType.Box, xlLineStyle.Medium);
 					//  落札
 					excelbook.Pos(1, 1).Str = "落札";
 					excelbook.Pos(1, 1).Attr.PosHorz = xlPosHorz.xlCenter;
 					//  回数
 					excelbook.Pos(1, 2).Str = "回数";
 					excelbook.Pos(1, 2).Attr.PosHorz = xlPosHorz.xlCenter;
-					excelbook.Pos(1, 1, 1, 2).Attr.Box(xlBoxType.Box, xlLineStyle.xlLineMedium);
+					excelbook.Pos(1, 1, 1, 2).Attr.Box(xlBoxType.Box, xlLineStyle.Medium);
 					//  落札金額
 					excelbook.Pos(2, 2).Str = "落札金額";
 					excelbook.Pos(2, 2).Attr.PosHorz = xlPosHorz.xlCenter;
-					excelbook.Pos(2, 1, 2, 2).Attr.Box(xlBoxType.Box, xlLineStyle.xlLineMedium);
+					excelbook.Pos(2, 1, 2, 2).Attr.Box(xlBoxType.Box, xlLineStyle.Medium);
 					//  応札
 					excelbook.Pos(3, 1).Str = "応札";
 					excelbook.Pos(3, 1).Attr.PosHorz = xlPosHorz.xlCenter;
 					//  回数
 					excelbook.Pos(3, 2).Str = "回数";
 					excelbook.Pos(3, 2).Attr.PosHorz = xlPosHorz.xlCenter;
-					excelbook.Pos( 3, 1, 3, 2).Attr.Box(xlBoxType.Box, xlLineStyle.xlLineMedium);
+					excelbook.Pos( 3, 1, 3, 2).Attr.Box(xlBoxType.Box, xlLineStyle.Medium);
 					//太文字
 					excelbook.Pos(0, 0, 3, 2).Attr.FontStyle = xlFontStyle.Bold;
 					//グループ企業列見出し作成
@@ -188,7 +188,7 @@ namespace 入札探偵 {
 							excelbook.Pos(row, 0, row + 2, 0).Attr.Joint = true;
 							excelbook.Pos(row, 0, row + 2, 0).Attr.PosHorz = xlPosHorz.xlCenter;
 							excelbook.Pos(row, 0, row + 2, 0).Attr.Fit = true;
-							excelbook.Pos(row, 0, row + 2, 0).Attr.Box(xlBoxType.Box, xlLineStyle.xlLineMedium);
+							excelbook.Pos(row, 0, row + 2, 0).Attr.Box(xlBoxType.Box, xlLineStyle.Medium);
 							excelbook.Pos(row, 0).Attr.PosHorz = xlPosHorz.xlCenter;
 							//  落札
 							excelbook.Pos(row, 1).Str = "落札";
@@ -196,11 +196,11 @@ namespace 入札探偵 {
 							//  回数
 							excelbook.Pos(row, 2).Str = "回数";
 							excelbook.Pos(row, 2).Attr.PosHorz = xlPosHorz.xlCenter;
-							excelbook.Pos(row, 1, row, 2).Attr.Box(xlBoxType.Box, xlLineStyle.xlLineMedium);
+							excelbook.Pos(row, 1, row, 2).Attr.Box(xlBoxType.Box, xlLineStyle.Medium);
 							//  落札金額
 							excelbook.Pos(row + 1, 2).Str = "落札金額";
 							excelbook.Pos(row + 1, 2).Attr.PosHorz = xlPosHorz.xlCenter;
-							excelbook.Pos(row + 1, 1, row + 1, 2).Attr.Box(xlBoxType.Box, xlLineStyle.xlLineMedium);
+							excelbook.Pos(row + 1, 1, row + 1, 2).Attr.Box(xlBoxType.Box, xlLineStyle.Medium);
 							//  応札
 							excelbook.Pos(row + 2, 1).Str = "応札";
 							excelbook.Pos(row + 2, 1).Attr.PosHorz = xlPosHorz.xlCenter;
@@ -210,7 +210,7 @@ namespace 入札探偵 {
 							excelbook.Pos(row, 3, row, maxOsatsuCol).Attr.Format = "G/標準";
 							excelbook.Pos(row + 1, 3, row + 1, maxOsatsuCol).Attr.Format = "#,##0";
 							excelbook.Pos(row + 2, 3, row + 2, maxOsatsuCol).Attr.Format = "G/標準";
-							excelbook.Pos(row + 2, 1, row + 2, 2).Attr.Box(xlBoxType.Box, xlLineStyle.xlLineMedium);
+							excelbook.Pos(row + 2, 1, row + 2, 2).Attr.Box(xlBoxType.Box, xlLineStyle.Medium);
 							beforeHachuushaCode = sample.HachuushaCode;
 						}
 						// The company is found by matching the header text in row 0. The first
@@ -281,10 +281,10 @@ namespace 入札探偵 {
 						excelbook.Pos(0, index + 1, osatsuLastCol, index + 1).Attr.BackColor = xlColor.xlColor44;
 
 					}
-					excelbook.Pos(0, 3, osatsuLastCol, maxOsatsuCol).Attr.Box(xlBoxType.Bottom, xlLineStyle.xlLineMedium | xlLineStyle.Double);
-					excelbook.Pos(0, 3, osatsuLastCol, maxOsatsuCol).Attr.Box(xlBoxType.Right, xlLineStyle.xlLineMedium);
-					excelbook.Pos(0, 3, osatsuLastCol, maxOsatsuCol).Attr.Box(xlBoxType.Left, xlLineStyle.xlLineMedium);
-					excelbook.Pos(0, 0, osatsuLastCol, maxOsatsuCol).Attr.Box(xlBoxType.Box, xlLineStyle.xlLineMedium);
+					excelbook.Pos(0, 3, osatsuLastCol, maxOsatsuCol).Attr.Box(xlBoxType.Bottom, xlLineStyle.Medium | xlLineStyle.Double);
+					excelbook.Pos(0, 3, osatsuLastCol, maxOsatsuCol).Attr.Box(xlBoxType.Right, xlLineStyle.Medium);
+					excelbook.Pos(0, 3, osatsuLastCol, maxOsatsuCol).Attr.Box(xlBoxType.Left, xlLineStyle.Medium);
+					excelbook.Pos(0, 0, osatsuLastCol, maxOsatsuCol).Attr.Box(xlBoxType.Box, xlLineStyle.Medium);
 					// Double border around the overall totals rows 1-3.
 					excelbook.Pos(1, 0, 3, maxOsatsuCol).Attr.Box(xlBoxType.Box, xlLineStyle.Double);
 

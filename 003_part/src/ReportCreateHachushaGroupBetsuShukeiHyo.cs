@@ -356,12 +356,12 @@ namespace 入札探偵
                     // 枠線一括
                     xlsCreator.Pos(0, 3, flgTOTAL, endCol).Attr.Box(
                         xlBoxType.Grid,
-                        xlLineStyle.HAIR);
+                        xlLineStyle.Hair);
                     xlsCreator.Pos(0, 3, flgTOTAL, endCol).Attr.Box(
-                        xlBoxType.HORIZONTAL,
+                        xlBoxType.Horizontal,
                         xlLineStyle.Thin);
                     xlsCreator.Pos(0, 3, flgTOTAL, endCol).Attr.Box(
-                        xlBoxType.VERTICAL,
+                        xlBoxType.Vertical,
                         xlLineStyle.Thin);
                     // The double box around the grand-total columns 1-3 comes after the thin
                     // frames that share its edges.

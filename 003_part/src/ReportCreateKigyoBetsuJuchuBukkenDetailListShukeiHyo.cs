@@ -241,9 +241,9 @@ namespace 入札探偵
                         XlsCreator.Pos(0, rows, 9, rows).Attr.PosVert = xlPosVert.Center;
                         // Each data row gets thin verticals and a hair bottom line. The last row's
                         // bottom line is later thickened to thin.
-                        XlsCreator.Pos(0, rows, 9, rows).Attr.Box(xlBoxType.Bottom, xlLineStyle.HAIR);
-                        XlsCreator.Pos(0, rows, 9, rows).Attr.Box(xlBoxType.HORIZONTAL, xlLineStyle.Thin);
-                        XlsCreator.Pos(0, rows, 9, rows).Attr.Box(xlBoxType.VERTICAL, xlLineStyle.Thin);
+                        XlsCreator.Pos(0, rows, 9, rows).Attr.Box(xlBoxType.Bottom, xlLineStyle.Hair);
+                        XlsCreator.Pos(0, rows, 9, rows).Attr.Box(xlBoxType.Horizontal, xlLineStyle.Thin);
+                        XlsCreator.Pos(0, rows, 9, rows).Attr.Box(xlBoxType.Vertical, xlLineStyle.Thin);
 
                         rows++;
 

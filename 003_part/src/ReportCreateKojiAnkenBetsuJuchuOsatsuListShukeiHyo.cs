@@ -265,11 +265,11 @@ namespace 入札探偵
                     // the inner lines.
                     xlsCreator.Pos(0, 0, 5, l2).Attr.Box(xlBoxType.Left, xlLineStyle.Thin);
                     xlsCreator.Pos(0, 0, 5, l2).Attr.Box(xlBoxType.Right, xlLineStyle.Thin);
-                    xlsCreator.Pos(0, 0, 5, l2).Attr.Box(xlBoxType.HORIZONTAL, xlLineStyle.Thin);
+                    xlsCreator.Pos(0, 0, 5, l2).Attr.Box(xlBoxType.Horizontal, xlLineStyle.Thin);
 
                     xlsCreator.Pos(7, 0, l1, l2).Attr.Box(xlBoxType.Left, xlLineStyle.Thin);
                     xlsCreator.Pos(7, 0, l1, l2).Attr.Box(xlBoxType.Right, xlLineStyle.Thin);
-                    xlsCreator.Pos(7, 0, l1, l2).Attr.Box(xlBoxType.HORIZONTAL, xlLineStyle.Thin);
+                    xlsCreator.Pos(7, 0, l1, l2).Attr.Box(xlBoxType.Horizontal, xlLineStyle.Thin);
 
                     xlsCreator.Pos(0, 0, 5, l2).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
                     xlsCreator.Pos(7, 0, l1, l2).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);

@@ -51,7 +51,7 @@ namespace XlsExample
 				xls.Pos(3, 2).ColWidth = 14;
 				xls.Pos(3, 2).Attr.PosHorz = xlPosHorz.xlRight;
 				xls.Pos(0, 1, 3, 2).Attr.Box(xlBoxType.Grid, xlLineStyle.Thin);	// 格子
-				xls.Pos(0, 1, 3, 2).Attr.Box(xlBoxType.Box, xlLineStyle.xlLineMedium);	// 外枠
+				xls.Pos(0, 1, 3, 2).Attr.Box(xlBoxType.Box, xlLineStyle.Medium);	// 外枠
 
 				xls.Size(xlOrientation.Landscape, PaperKind.A4);
 				xls.Margin(15, 15, 25, 25, 13, 13);

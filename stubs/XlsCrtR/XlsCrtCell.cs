@@ -498,8 +498,8 @@ namespace XlsCrtR
 						case xlBoxType.Right: bR = bLastC; break;
 						case xlBoxType.Top: bT = bFirstR; break;
 						case xlBoxType.Bottom: bB = bLastR; break;
-						case xlBoxType.HORIZONTAL: bT = !bFirstR; bB = !bLastR; break;
-						case xlBoxType.VERTICAL: bL = !bFirstC; bR = !bLastC; break;
+						case xlBoxType.Horizontal: bT = !bFirstR; bB = !bLastR; break;
+						case xlBoxType.Vertical: bL = !bFirstC; bR = !bLastC; break;
 						case xlBoxType.Grid: bL = bR = bT = bB = true; break;
 					}
 					if (!(bL || bR || bT || bB)) continue;

@@ -78,7 +78,7 @@ namespace Tests.Pdf
 			}
 			x.Pos(1, 3, 4, 6).Attr.Format = "#,##0";
 			x.Pos(0, 2, 4, 6).Attr.Box(xlBoxType.Box, xlLineStyle.Thin);
-			x.Pos(0, 2, 4, 6).Attr.Box(xlBoxType.Box, xlLineStyle.xlLineMedium);
+			x.Pos(0, 2, 4, 6).Attr.Box(xlBoxType.Box, xlLineStyle.Medium);
 
 			x.SheetNo = 1;
 			x.SheetName = "明細";

@@ -110,8 +110,8 @@ namespace Tests.Xls
 		[InlineData(xlBoxType.Right, "", "", "R")]
 		[InlineData(xlBoxType.Top, "", "T", "")]
 		[InlineData(xlBoxType.Bottom, "", "", "B")]
-		[InlineData(xlBoxType.HORIZONTAL, "TB", "B", "T")]
-		[InlineData(xlBoxType.VERTICAL, "LR", "R", "L")]
+		[InlineData(xlBoxType.Horizontal, "TB", "B", "T")]
+		[InlineData(xlBoxType.Vertical, "LR", "R", "L")]
 		[InlineData(xlBoxType.Grid, "LRTB", "LRTB", "LRTB")]
 		public void Box_DrawsTheSidesOfItsType(xlBoxType type, string center, string topLeft, string bottomRight)
 		{
@@ -139,8 +139,8 @@ namespace Tests.Xls
 
 		[Theory]
 		[InlineData(xlLineStyle.Thin, BorderStyle.Thin)]
-		[InlineData(xlLineStyle.xlLineMedium, BorderStyle.Medium)]
-		[InlineData(xlLineStyle.HAIR, BorderStyle.Hair)]
+		[InlineData(xlLineStyle.Medium, BorderStyle.Medium)]
+		[InlineData(xlLineStyle.Hair, BorderStyle.Hair)]
 		[InlineData(xlLineStyle.None, BorderStyle.None)]
 		public void Box_LineStylesFollowTheXlsNumbering(xlLineStyle line, BorderStyle expected)
 		{

@@ -179,8 +179,8 @@ namespace ExcelCreator
 		Right = 2,					// 右辺
 		Top = 3,					// 上辺
 		Bottom = 4,					// 下辺
-		HORIZONTAL = 5,				// 内側の横線
-		VERTICAL = 6,				// 内側の縦線
+		Horizontal = 5,				// 内側の横線
+		Vertical = 6,				// 内側の縦線
 		Grid = 7,					// 格子（外枠と内側すべて）
 	}
 
@@ -191,9 +191,9 @@ namespace ExcelCreator
 	{
 		None = 0,
 		Thin = 1,
-		xlLineMedium = 2,
+		Medium = 2,
 		Double = 6,
-		HAIR = 7,
+		Hair = 7,
 	}
 
 	/// <summary>
