@@ -154,7 +154,7 @@ namespace 入札探偵 {
 						excelbook.Pos(0, index).Attr.FontStyle = xlFontStyle.Bold;
 						excelbook.Pos(0, index + 1).Str = "うちＪＶ";
 						excelbook.Pos(0, index + 1).Attr.PosHorz = xlPosHorz.xlRight;
-						excelbook.Pos(0, index + 1).Attr.BackColor = xlColor.xlColor44;
+						excelbook.Pos(0, index + 1).Attr.BackColor = xlColor.PaleBlue;
 						excelbook.Pos(0, index + 1).Attr.FontStyle = xlFontStyle.Bold;
 						index += 2;
 					}
@@ -276,9 +276,9 @@ namespace 入札探偵 {
 					}
 					// 見出しの罫線描画
 					int osatsuLastCol = row + 2;
-					excelbook.Pos(0, 0, osatsuLastCol, 2).Attr.BackColor = xlColor.RGB_XP_Sage;
+					excelbook.Pos(0, 0, osatsuLastCol, 2).Attr.BackColor = xlColor.LightGreen;
 					for (index = 3; index < maxOsatsuCol; index += 2) {
-						excelbook.Pos(0, index + 1, osatsuLastCol, index + 1).Attr.BackColor = xlColor.xlColor44;
+						excelbook.Pos(0, index + 1, osatsuLastCol, index + 1).Attr.BackColor = xlColor.PaleBlue;
 
 					}
 					excelbook.Pos(0, 3, osatsuLastCol, maxOsatsuCol).Attr.Box(xlBoxType.Bottom, xlLineStyle.Medium | xlLineStyle.Double);

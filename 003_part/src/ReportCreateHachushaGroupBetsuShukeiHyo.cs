@@ -213,7 +213,7 @@ namespace 入札探偵
                         xlsCreator.Pos(0, devCol).Str = key;
                         xlsCreator.Pos(0, devCol + 1).Str = "うちＪＶ";
                         xlsCreator.Pos(0, devCol + 1).Attr.PosHorz = xlPosHorz.xlRight;
-                        xlsCreator.Pos(0, devCol + 1).Attr.BackColor = xlColor.xlsCOL_CORAL;
+                        xlsCreator.Pos(0, devCol + 1).Attr.BackColor = xlColor.Coral;
                         devCol += 2;
                     }
                     // 合計列
@@ -345,12 +345,12 @@ namespace 入札探偵
                     }
 
                     // 列外名
-                    xlsCreator.Pos(0, 0, flgTOTAL, 2).Attr.BackColor = xlColor.xlsCOL_LIGHTBLUE;
+                    xlsCreator.Pos(0, 0, flgTOTAL, 2).Attr.BackColor = xlColor.LightBlue;
 
                     for (Int32 i = 3; i < endCol; i += 2)
                     {
                         // Each うちＪＶ row is coloured across all columns.
-                        xlsCreator.Pos(0, i + 1, flgTOTAL, i + 1).Attr.BackColor = xlColor.xlsCOL_CORAL;
+                        xlsCreator.Pos(0, i + 1, flgTOTAL, i + 1).Attr.BackColor = xlColor.Coral;
                     }
 
                     // 枠線一括

@@ -188,7 +188,7 @@ namespace 入札探偵
                             cr.Pos(month * 3 + 2, row + 3).Attr.Format = "#,##0";
                             cr.Pos(month * 3 + 2, row + 3, month * 3 + 4, row + 3).Attr.Joint = true;
                         }
-                        cr.Pos(0, row + 2, 40, row + 3).Attr.BackColor = xlColor.xlColor44;
+                        cr.Pos(0, row + 2, 40, row + 3).Attr.BackColor = xlColor.PaleBlue;
                         row = row + 4;
                     }
                     // First row after the company blocks; totals go here (counts) and on the next
@@ -286,7 +286,7 @@ namespace 入札探偵
                     // Styling is applied after the data so the ranges reach the total rows at
                     // rowMaxRow + 1.
                     cr.Pos(0, 0, rowMaxCol, rowMaxRow + 1).Attr.FontPoint = 8;
-                    cr.Pos(0, 2, rowMaxCol, 2).Attr.BackColor = xlColor.xlColor22;
+                    cr.Pos(0, 2, rowMaxCol, 2).Attr.BackColor = xlColor.Grey25Percent;
                     cr.Pos(0, 2, rowMaxCol, rowMaxRow + 1).Attr.Box(xlBoxType.Top, xlLineStyle.Double);
                     cr.Pos(0, 2, rowMaxCol, rowMaxRow + 1).Attr.Box(xlBoxType.Bottom, xlLineStyle.Thin);
                     cr.Pos(0, 2, rowMaxCol, rowMaxRow + 1).Attr.Box(xlBoxType.Left, xlLineStyle.Thin);

@@ -37,7 +37,7 @@ namespace XlsExample
 				for (int i = 0; i < heads.Length; i++)
 					xls.Pos(i, 1).Str = heads[i];
 				xls.Pos(0, 1, 3, 1).Attr.PosTurn = xlPosTurn.Up45;			// 斜めの見出し
-				xls.Pos(0, 1, 3, 1).Attr.BackColor = xlColor.xlsCOL_LIGHTBLUE;	// 塗りつぶし
+				xls.Pos(0, 1, 3, 1).Attr.BackColor = xlColor.LightBlue;	// 塗りつぶし
 
 				xls.Pos(0, 2).Value = new DateTime(2024, 4, 1);
 				xls.Pos(0, 2).Attr.Format = "yyyy/mm/dd";
@@ -97,7 +97,7 @@ namespace XlsExample
 					&& title.CellStyle.GetFont(wb).IsBold && title.CellStyle.GetFont(wb).FontHeightInPoints == 14
 					&& title.CellStyle.Alignment == HorizontalAlignment.Center
 					&& sh.GetRow(1).GetCell(0).CellStyle.Rotation == 45
-					&& sh.GetRow(1).GetCell(0).CellStyle.FillForegroundColor == (short)xlColor.xlsCOL_LIGHTBLUE
+					&& sh.GetRow(1).GetCell(0).CellStyle.FillForegroundColor == (short)xlColor.LightBlue
 					&& date.DateCellValue == new DateTime(2024, 4, 1) && date.CellStyle.GetDataFormatString() == "yyyy/mm/dd"
 					&& money.CellStyle.GetDataFormatString() == "#,##0.0" && money.CellStyle.Alignment == HorizontalAlignment.Right
 					&& sh.GetRow(2).GetCell(1).CellStyle.WrapText

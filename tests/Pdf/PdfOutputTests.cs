@@ -68,7 +68,7 @@ namespace Tests.Pdf
 			string[] head = { "支店", "4月", "5月", "6月", "合計" };
 			for (int c = 0; c < 5; c++)
 				x.Pos(c, 2).Str = head[c];
-			x.Pos(0, 2, 4, 2).Attr.BackColor = xlColor.xlsCOL_LIGHTBLUE;
+			x.Pos(0, 2, 4, 2).Attr.BackColor = xlColor.LightBlue;
 			string[] branch = { "東京", "大阪", "名古屋", "福岡" };
 			for (int r = 0; r < 4; r++)
 			{

@@ -74,7 +74,7 @@ namespace Tests.Xls
 			c.Attr.PosTurn = xlPosTurn.Vertical;
 			c.Attr.OverReturn = true;
 			c.Attr.Fit = true;
-			c.Attr.BackColor = xlColor.xlColor44;
+			c.Attr.BackColor = xlColor.PaleBlue;
 			c.Attr.Joint = true;
 			Xls.Pos(0, 1).Attr.Format = "G/標準";
 
@@ -83,7 +83,7 @@ namespace Tests.Xls
 			Assert.Equal(xlFontStyle.Bold, Xls.Pos(1, 0).Attr.FontStyle);
 			Assert.Equal(xlPosTurn.Vertical, Xls.Pos(1, 0).Attr.PosTurn);
 			Assert.True(Xls.Pos(0, 0).Attr.Joint);
-			Assert.Equal(xlColor.xlColor44, Xls.Pos(2, 0).Attr.BackColor);
+			Assert.Equal(xlColor.PaleBlue, Xls.Pos(2, 0).Attr.BackColor);
 
 			HSSFWorkbook wb = CloseToNpoi();
 			ISheet sh = wb.GetSheetAt(0);

@@ -88,7 +88,7 @@ namespace Tests.Xls
 		{
 			Xls.CreateBook(1, xlVersion.ver97);
 			Xls.Pos(2, 4).Str = "x";
-			Xls.Pos(6, 9).Attr.BackColor = xlColor.xlsCOL_CORAL;
+			Xls.Pos(6, 9).Attr.BackColor = xlColor.Coral;
 			Assert.Equal(new Size(2, 4), Xls.MaxData(xlPoint.ptMaxPoint));
 			Assert.Equal(new Size(3, 5), Xls.MaxData(xlPoint.ptMaxCount));
 			Assert.Equal(new Size(6, 9), Xls.MaxArea(xlPoint.ptMaxPoint));

@@ -210,11 +210,11 @@ namespace ExcelCreator
 	/// </summary>
 	public enum xlColor
 	{
-		xlColor22 = 22,				// 灰色 25%
-		xlsCOL_CORAL = 29,			// コーラル
-		RGB_XP_Sage = 42,			// 薄い緑
-		xlColor44 = 44,				// ペールブルー
-		xlsCOL_LIGHTBLUE = 48,		// ライトブルー
+		Grey25Percent = 22,		// 灰色 25%
+		Coral = 29,				// コーラル
+		LightGreen = 42,		// 薄い緑
+		PaleBlue = 44,			// ペールブルー
+		LightBlue = 48,			// ライトブルー
 	}
 
 	/// <summary>
