@@ -54,10 +54,10 @@ namespace 入札探偵
             System.Reflection.Assembly myAssembly = System.Reflection.Assembly.GetExecutingAssembly();
             // The template has to be embedded under exactly "入札探偵.ExcelTemplates." plus the file
             // name listed above.
-            using (Stream rawStream1 = myAssembly.GetManifestResourceStream(string.Format("入札探偵.ExcelTemplates.{0}", outputFileName)))
+            using (Stream templateStream = myAssembly.GetManifestResourceStream(string.Format("入札探偵.ExcelTemplates.{0}", outputFileName)))
             {
                 //ユーザーの環境への配置
-                System.IO.BinaryReader reader = new System.IO.BinaryReader(rawStream1);
+                System.IO.BinaryReader reader = new System.IO.BinaryReader(templateStream);
                 using (FileStream fs = new FileStream(outputFile, FileMode.OpenOrCreate, FileAccess.Write))
                 {
                     System.IO.BinaryWriter writer = new System.IO.BinaryWriter(fs);

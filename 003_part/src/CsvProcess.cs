@@ -522,34 +522,34 @@ namespace 入札探偵
         {
             List<string> splitList = new List<string>();
 
-            Regex reg1 = new Regex("^\"(.*)\"$");
-            Regex reg2 = new Regex("^\"(.*[^\"])$");
-            Regex reg3 = new Regex("^(.*)\"$");
+            Regex quotedField = new Regex("^\"(.*)\"$");
+            Regex quoteOpened = new Regex("^\"(.*[^\"])$");
+            Regex quoteClosed = new Regex("^(.*)\"$");
 
             try
             {
-                char[] cA1 = { ',' };
+                char[] separator = { ',' };
                 // Splitting on every comma breaks quoted fields apart, and the loop below joins
                 // them again. "\"1,200\",x" gives "\"1" and "200\"", which are rebuilt as "1,200",
                 // followed by "x". Doubled quotes inside a field are kept as they are.
-                string[] cA2 =
-                    line.Split(cA1);
+                string[] fragments =
+                    line.Split(separator);
 
                 string str = "";
                 Boolean embedded = false;
 
-                foreach (string s in cA2)
+                foreach (string s in fragments)
                 {
                     if (!embedded)
                     {
                         Match om = null;
                         // 埋込済みでないかつ、"〜"の場合
-                        if ((om = reg1.Match(s)).Success)
+                        if ((om = quotedField.Match(s)).Success)
                         {
                             splitList.Add(om.Groups[1].ToString());
                         }
                         // 埋込済みでないかつ、"〜の場合
-                        else if ((om = reg2.Match(s)).Success)
+                        else if ((om = quoteOpened.Match(s)).Success)
                         {
                             str = om.Groups[1].ToString();
                             embedded = true;
@@ -568,7 +568,7 @@ namespace 入札探偵
                     {
                         Match cm = null;
                         // 埋込み済みかつ、〜"の場合
-                        if ((cm = reg3.Match(s)).Success)
+                        if ((cm = quoteClosed.Match(s)).Success)
                         {
                             // The comma consumed by Split is put back between the fragments.
                             str = str + "," + cm.Groups[1].ToString();

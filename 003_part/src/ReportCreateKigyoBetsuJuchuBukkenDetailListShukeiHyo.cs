@@ -127,8 +127,8 @@ namespace 入札探偵
 
                 // "Original" is a template sheet. It is copied before any writing and deleted
                 // before saving, so it never appears in the output.
-                int sheet1 = XlsCreator.SheetNo2("Original");
-                XlsCreator.CopySheet(sheet1, sheet1, "New");
+                int originalSheet = XlsCreator.SheetNo2("Original");
+                XlsCreator.CopySheet(originalSheet, originalSheet, "New");
 
                 XlsCreator.SheetNo = 0;
                 XlsCreator.Size(xlOrientation.Portrait, PaperKind.A4);
@@ -151,8 +151,8 @@ namespace 入札探偵
                         // company. The sheet count includes the template.
                         if (XlsCreator.SheetCount < dr.GyoushaOrder + 2 && rows != 2)
                         {
-                                sheet1 = XlsCreator.SheetNo2("Original");
-                                XlsCreator.CopySheet(sheet1, sheet1, "New");
+                                originalSheet = XlsCreator.SheetNo2("Original");
+                                XlsCreator.CopySheet(originalSheet, originalSheet, "New");
                                 sheetNo++;
                         }
                         //各ファイル終端線を描く
@@ -269,8 +269,8 @@ namespace 入札探偵
                     XlsCreator.Pos(0, rows - 1, 9, rows - 1).Attr.Box(xlBoxType.Bottom, xlLineStyle.Thin);
                 }
 
-                sheet1 = XlsCreator.SheetNo2("Original");
-                XlsCreator.DelSheet(sheet1, 1);
+                originalSheet = XlsCreator.SheetNo2("Original");
+                XlsCreator.DelSheet(originalSheet, 1);
 
                 XlsCreator.CloseBook(true);
 
